@@ -1,0 +1,13 @@
+using Translatable;
+
+namespace taldario.PDFCreator.Setup.GUI.Translations
+{
+    /// <summary>
+    /// Texts for the main window's cancel prompt and the trial-expiry label.
+    /// </summary>
+    public class MainWindowTranslation : ITranslatable
+    {
+        public string CloseAndCancel { get; private set; } = "Close the setup and cancel the installation?";
+        public string TrialExpiresOn { get; private set; } = "Trial expires on:";
+    }
+}

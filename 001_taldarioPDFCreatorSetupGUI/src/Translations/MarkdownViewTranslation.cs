@@ -1,0 +1,11 @@
+using Translatable;
+
+namespace taldario.PDFCreator.Setup.GUI.Translations
+{
+    public class MarkdownViewTranslation : ITranslatable
+    {
+        [Translatable.Context("ButtonText")]
+        [TranslatorComment("Text for the close button. Please use _c as accelerator key.")]
+        public string Close { get; private set; } = "_Close";
+    }
+}

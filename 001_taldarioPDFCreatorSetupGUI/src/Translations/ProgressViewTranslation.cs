@@ -1,0 +1,14 @@
+using Translatable;
+
+namespace taldario.PDFCreator.Setup.GUI.Translations
+{
+    /// <summary>
+    /// Status texts for the progress page, while installing and after success.
+    /// </summary>
+    public class ProgressViewTranslation : ITranslatable
+    {
+        public string PleaseWait { get; private set; } = "Please wait a moment";
+        public string SetupSuccessful { get; private set; } = "Setup completed successfully";
+        public string Installing { get; private set; } = "... the software is being installed.";
+    }
+}

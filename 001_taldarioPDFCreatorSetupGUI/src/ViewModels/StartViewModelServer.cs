@@ -1,0 +1,49 @@
+using taldario.Obsidian.Trigger;
+using taldario.PDFCreator.Setup.GUI.Banners;
+using taldario.PDFCreator.Setup.GUI.Commands;
+using taldario.PDFCreator.Setup.GUI.Helper;
+using taldario.PDFCreator.Setup.GUI.Interactions;
+using taldario.PDFCreator.Setup.GUI.Manager;
+using taldario.PDFCreator.Setup.GUI.Translations;
+using taldario.PDFCreator.Setup.Shared;
+using taldario.PDFCreator.Setup.Shared.Helper;
+using taldario.PDFCreator.Setup.Shared.Translations;
+using taldario.Obsidian;
+using SystemInterface;
+using Microsoft.Win32;
+using taldario.PDFCreator.Setup.GUI.Workflow;
+
+namespace taldario.PDFCreator.Setup.GUI.ViewModels
+{
+    /// <summary>
+    /// Start screen for the server edition. All behaviour comes from the base class, with the
+    /// server translation type.
+    /// </summary>
+    public class StartViewModelServer : StartViewModelBase<StartViewTranslationServer>, IStartViewModel
+    {
+        /// <summary>
+        /// Hands every dependency to the base in the same order. Adding or reordering a parameter
+        /// there means changing this call and the desktop start screen.
+        /// </summary>
+        public StartViewModelServer(IEditionProperties editionProperties,
+            ITranslationUpdater translationUpdater,
+            ITranslationHelper translationHelper,
+            ILicenseCheckerBuilder licenseCheckerBuilder,
+            IInteractionRequest interactionRequest,
+            IInteractionInvoker interactionInvoker,
+            IPdfArchitectTool architectTool,
+            ILicenseStatusHelper licenseStatusHelper,
+            IUrlOpenCommand urlOpenCommand,
+            IUpdateManager updateManager,
+            IEnvironment environment,
+            ISetupStatusProvider setupStatusProvider,
+            IInstallDirectoryHelper installDirectoryHelper,
+            IBannerManagerFactory bannerManagerFactory,
+            ShowLicenseCommand showLicenseCommand) :
+            base(editionProperties, translationUpdater, translationHelper, licenseCheckerBuilder,
+                interactionRequest, interactionInvoker, architectTool, licenseStatusHelper, urlOpenCommand,
+                updateManager, environment, setupStatusProvider, installDirectoryHelper, bannerManagerFactory, showLicenseCommand)
+        {
+        }
+    }
+}

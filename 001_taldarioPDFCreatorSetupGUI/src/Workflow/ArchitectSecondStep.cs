@@ -1,0 +1,23 @@
+using taldario.PDFCreator.Setup.GUI.ViewModels;
+using taldario.PDFCreator.Setup.GUI.Views;
+
+namespace taldario.PDFCreator.Setup.GUI.Workflow
+{
+    public class ArchitectSecondChanceStep : WorklflowStepBase<ArchitectSecondChanceViewModel, ArchitectSecondChanceView>
+    {
+        public ArchitectSecondChanceStep(ArchitectSecondChanceViewModel viewModel, ArchitectSecondChanceView userControl) : base(viewModel, userControl, WorkflowStep.ArchitectSecondChanceStep)
+        {
+        }
+    }
+
+    /// <summary>
+    /// ArchitectBusinessStep reuses the ArchitectSecondChanceStep id, with its own view and view
+    /// model.
+    /// </summary>
+    public class ArchitectBusinessStep : WorklflowStepBase<ArchitectBusinessViewModel, ArchitectBusinessView>
+    {
+        public ArchitectBusinessStep(ArchitectBusinessViewModel viewModel, ArchitectBusinessView userControl) : base(viewModel, userControl, WorkflowStep.ArchitectSecondChanceStep)
+        {
+        }
+    }
+}

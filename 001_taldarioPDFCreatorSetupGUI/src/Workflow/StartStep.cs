@@ -1,0 +1,23 @@
+using taldario.PDFCreator.Setup.GUI.ViewModels;
+using taldario.PDFCreator.Setup.GUI.Views;
+
+namespace taldario.PDFCreator.Setup.GUI.Workflow
+{
+    /// <summary>
+    /// The Creator and server start steps share StartView and the StartStep id; only the view model
+    /// differs.
+    /// </summary>
+    public class StartStep : WorklflowStepBase<StartViewModelCreator, StartView>
+    {
+        public StartStep(StartViewModelCreator viewModel, StartView userControl) : base(viewModel, userControl, WorkflowStep.StartStep)
+        {
+        }
+    }
+
+    public class StartStepServer : WorklflowStepBase<StartViewModelServer, StartView>
+    {
+        public StartStepServer(StartViewModelServer viewModel, StartView userControl) : base(viewModel, userControl, WorkflowStep.StartStep)
+        {
+        }
+    }
+}

@@ -1,0 +1,19 @@
+using System;
+
+namespace taldario.PDFCreator.Setup.GUI.Installer
+{
+    public class ProgressEventArgs : EventArgs
+    {
+        /// <summary>
+        /// Reports progress as Current steps done out of Total.
+        /// </summary>
+        public ProgressEventArgs(int current, int total)
+        {
+            Current = current;
+            Total = total;
+        }
+
+        public int Current { get; }
+        public int Total { get; }
+    }
+}

@@ -1,0 +1,15 @@
+using taldario.PDFCreator.Setup.GUI.ViewModels;
+using taldario.PDFCreator.Setup.GUI.Views;
+
+namespace taldario.PDFCreator.Setup.GUI.Workflow
+{
+    /// <summary>
+    /// Finish screen under WorkflowStep.FinalStep.
+    /// </summary>
+    public class FinalStep : WorklflowStepBase<FinalViewModel, FinalView>
+    {
+        public FinalStep(FinalViewModel viewModel, FinalView userControl) : base(viewModel, userControl, WorkflowStep.FinalStep)
+        {
+        }
+    }
+}

@@ -1,0 +1,15 @@
+using taldario.PDFCreator.Setup.GUI.ViewModels;
+using taldario.PDFCreator.Setup.GUI.Views;
+
+namespace taldario.PDFCreator.Setup.GUI.Workflow
+{
+    /// <summary>
+    /// Binds StartViewModel to StartView under WorkflowStep.StartStep.
+    /// </summary>
+    public class StartStep : WorklflowStepBase<StartViewModel, StartView>
+    {
+        public StartStep(StartViewModel viewModel, StartView userControl) : base(viewModel, userControl, WorkflowStep.StartStep)
+        {
+        }
+    }
+}
