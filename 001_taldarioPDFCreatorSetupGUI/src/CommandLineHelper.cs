@@ -61,12 +61,12 @@ namespace taldario.PDFCreator.Setup.GUI
         private SetupMode DetermineSetupMode(CommandLineParser clp)
         {
             // Silent is tested first, so when both Silent and VerySilent are given the mode is
-            // OnlyUnattended.
+            // Silent.
             if (clp.HasArgument("Silent"))
-                return SetupMode.OnlyUnattended;
+                return SetupMode.Silent;
 
             if (clp.HasArgument("VerySilent"))
-                return SetupMode.Unattended;
+                return SetupMode.VerySilent;
 
             return SetupMode.Interactive;
         }

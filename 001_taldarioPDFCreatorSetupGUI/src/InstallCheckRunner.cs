@@ -22,12 +22,12 @@ namespace taldario.PDFCreator.Setup.GUI
         private readonly IPdfArchitectTool _pdfArchitectTool;
         private readonly IMachineInfoHelper _machineInfoHelper;
         private readonly IRegistry _registry;
-        private bool _latestPdfArchitectInstalled;
+        private readonly IInstallCheck _installCheck;
         private Version _alreadyInstalledpdfArchitectVersion;
         private DateTime _startTime;
 
         public InstallCheckRunner(ISetupStatusProvider setupStatusProvider, IEditionProperties editionProperties, IPDFCreatorVersionHelper versionHelper,
-            IPdfArchitectTool pdfArchitectTool, IMachineInfoHelper machineInfoHelper, IRegistry registry)
+            IPdfArchitectTool pdfArchitectTool, IMachineInfoHelper machineInfoHelper, IRegistry registry, IInstallCheck installCheck)
         {
             _setupStatusProvider = setupStatusProvider;
             _editionProperties = editionProperties;
@@ -35,6 +35,7 @@ namespace taldario.PDFCreator.Setup.GUI
             _pdfArchitectTool = pdfArchitectTool;
             _machineInfoHelper = machineInfoHelper;
             _registry = registry;
+            _installCheck = installCheck;
         }
 
         /// <summary>
@@ -45,13 +46,6 @@ namespace taldario.PDFCreator.Setup.GUI
         {
             _startTime = DateTime.Now;
             _alreadyInstalledpdfArchitectVersion = _machineInfoHelper.GetInstalledPdfArchitectVersion();
-            _latestPdfArchitectInstalled = false;
-            if (_alreadyInstalledpdfArchitectVersion != null)
-            {
-                // Only major versions are compared: installed 9.3 with bundled major 9 counts as
-                // latest, and so does any higher major.
-                _latestPdfArchitectInstalled = _alreadyInstalledpdfArchitectVersion.Major >= _pdfArchitectTool.PdfArchitectMajorVersion;
-            }            
         }
 
         public void Run(UserInput userInput)
@@ -82,18 +76,14 @@ namespace taldario.PDFCreator.Setup.GUI
                 var properties = new InstallCheckProperties(
                     _editionProperties.InstallCheckProductID, _versionHelper.GetApplicationVersion(),
                     languageIsoCode,
-                    string.Empty, string.Empty, campaign, isUpdate, hasPdfArchitect, userInput.PdfArchitectSecondChanceSelection, hasPc7, hasAdvancedSetupSettings, exitStatus, setupTotalProgressValue, setupDuration, dotNetFrameworkVersion, exitReason);
+                    string.Empty, isUpdate, hasPdfArchitect, userInput.PdfArchitectSecondChanceSelection, hasPc7, hasAdvancedSetupSettings, setupTotalProgressValue, dotNetFrameworkVersion, string.Empty);
 
-                var terminalServerDetection = new TerminalServerDetection();
-                var runtimeProperties = new SetupRuntimeProperties(
-                    proxyAddress: userInput.ProxySettings.ProxyAddress, proxyUser: userInput.ProxySettings.ProxyUsername, proxyPassword: userInput.ProxySettings.ProxyPassword,
-                    latestPdfArchitectInstalled: _latestPdfArchitectInstalled, installedPdfArchitectVersion: _alreadyInstalledpdfArchitectVersion,
-                    selectedSetupComponents: string.Join(",", setupComponents),
-                    silentMode: userInput.SetupMode, is64BitOs: Environment.Is64BitOperatingSystem, isTerminalServer: terminalServerDetection.IsTerminalServer(),
-                    machineInfoHelper: new MachineInfoHelper(), kernel32: new Kernel32());
+                // The builder reads the machine facts and counts an installed PDF Architect as latest
+                // when its major version is at least the bundled one.
+                var runtimeProperties = new SetupRuntimePropertiesBuilder(_machineInfoHelper, new Kernel32(), new TerminalServerDetection(), ArchitectureHelperSingleton.Instance)
+                    .BuildSetupRuntimeProperties(_alreadyInstalledpdfArchitectVersion, userInput.ProxySettings, userInput.SetupMode, setupComponents);
 
-                var installCheckHelper = new InstallCheckHelper(runtimeProperties, new WebRequestSender(), _pdfArchitectTool.PdfArchitectMajorVersion);
-                var result = installCheckHelper.RunInstallCheck(properties);
+                var result = _installCheck.RunInstallCheck(properties, runtimeProperties, campaign, exitStatus, exitReason, TimeSpan.FromSeconds(setupDuration));
 
                 if (userInput.PdfArchitectIsSelected)
                 {
@@ -119,34 +109,34 @@ namespace taldario.PDFCreator.Setup.GUI
         }
 
         /// <summary>
-        /// Only these two reasons are forwarded, and every other exit reason is reported as None.
+        /// Only these two reasons are forwarded, and every other exit reason is reported as Default.
         /// </summary>
-        private InstallCheckHelper.ExitReason GetExitReason(SetupStatus setupStatus)
+        private InstallCheck.ExitReason GetExitReason(SetupStatus setupStatus)
         {
             if (setupStatus.ExitReason == ExitReason.TerminalServerEditionIsRequired)
-                return InstallCheckHelper.ExitReason.TerminalServerEditionRequired;
+                return InstallCheck.ExitReason.TerminalServer;
 
             if (setupStatus.ExitReason == ExitReason.InCompatibleProgramInstalled)
-                return InstallCheckHelper.ExitReason.InCompatibleProgramInstalled;
+                return InstallCheck.ExitReason.InCompatibleProgramInstalled;
 
-            return InstallCheckHelper.ExitReason.None;
+            return InstallCheck.ExitReason.Default;
         }
 
         /// <summary>
-        /// Any result other than the two successes counts as Cancel when the setup completed, and
-        /// as AbortByUser otherwise.
+        /// Any result other than the two successes counts as FAILED when the setup completed, and
+        /// as CANCELLED otherwise.
         /// </summary>
-        private InstallCheckHelper.ExitStatus GetExitStatus(SetupStatus status)
+        private InstallCheck.ExitStatus GetExitStatus(SetupStatus status)
         {
             switch (status.Result)
             {
                 case SetupResult.SuccessWithProblems:
-                    return InstallCheckHelper.ExitStatus.SuccessWithProblems;
+                    return InstallCheck.ExitStatus.SUCCESS_WPROB;
                 case SetupResult.Success:
-                    return InstallCheckHelper.ExitStatus.Success;
+                    return InstallCheck.ExitStatus.SUCCESS;
             }
 
-            return status.IsCompleted ? InstallCheckHelper.ExitStatus.Cancel : InstallCheckHelper.ExitStatus.AbortByUser;
+            return status.IsCompleted ? InstallCheck.ExitStatus.FAILED : InstallCheck.ExitStatus.CANCELLED;
         }
 
         /// <summary>

@@ -7,6 +7,6 @@ namespace ProjectConstants
         public static string RegkeyHklmPDFCreator => @"HKEY_LOCAL_MACHINE\SOFTWARE\taldario\PDFCreator";
         public static string RegkeyHklmPDFCreatorServer => @"HKEY_LOCAL_MACHINE\SOFTWARE\taldario\PDFCreator Server";
 
-        public static Version LatestTestedWindowsVersion => new Version(11,0, 22621, 0);
+        public static Version LatestTestedWindowsVersion => new Version(10,0, 22621, 0);
     }
 }

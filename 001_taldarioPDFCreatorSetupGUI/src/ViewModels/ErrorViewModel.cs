@@ -65,7 +65,7 @@ namespace taldario.PDFCreator.Setup.GUI.ViewModels
 
         public bool IsStepRequired(UserInput userInput)
         {
-            return _setupStatusProvider.Status.InstalledSuccessfully();
+            return !_setupStatusProvider.Status.InstalledSuccessfully();
         }
 
         public Task ExecuteWorkflowStep(UserInput userInput)

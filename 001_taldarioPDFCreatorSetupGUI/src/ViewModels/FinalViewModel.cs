@@ -145,7 +145,7 @@ namespace taldario.PDFCreator.Setup.GUI.ViewModels
 
         public bool IsStepRequired(UserInput userInput)
         {
-            return !_setupStatusProvider.Status.InstalledSuccessfully();
+            return _setupStatusProvider.Status.InstalledSuccessfully();
         }
 
         /// <summary>

@@ -1,6 +1,7 @@
 using taldario.PDFCreator.Setup.GUI.Banners;
 using taldario.PDFCreator.Setup.GUI.Commands;
 using taldario.PDFCreator.Setup.GUI.Installer;
+using taldario.PDFCreator.Setup.GUI.Workflow;
 using taldario.PDFCreator.Setup.Shared;
 using taldario.PDFCreator.Setup.Shared.Helper;
 using taldario.PDFCreator.Setup.Shared.Translations;

@@ -4,7 +4,7 @@ using System.Runtime.InteropServices;
 
 namespace taldario.PDFCreator.Setup.Shared.Helper
 {
-    public class ArchitectureHelperSingleton
+    public class ArchitectureHelperSingleton : IArchitectureHelper
     {
         public static ArchitectureHelperSingleton Instance { get; } = new ArchitectureHelperSingleton();
 
@@ -24,6 +24,11 @@ namespace taldario.PDFCreator.Setup.Shared.Helper
                 Architecture.Arm
             };
             UnsupportedArchitectures = new ReadOnlyCollection<Architecture>(unsupportedArchitectures);
+        }
+
+        public Architecture GetArchitecture()
+        {
+            return RuntimeInformation.OSArchitecture;
         }
 
         public bool IsSupportedArchitecture(Architecture architecture)

@@ -1,0 +1,8 @@
+namespace taldario.PDFCreator.Setup.Shared
+{
+    public enum ActivationMethod
+    {
+        Online,
+        Offline
+    }
+}

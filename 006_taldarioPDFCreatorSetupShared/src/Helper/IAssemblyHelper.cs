@@ -1,0 +1,10 @@
+namespace taldario.PDFCreator.Setup.Shared.Helper
+{
+    public interface IAssemblyHelper
+    {
+        /// <summary>
+        /// The folder of the running program.
+        /// </summary>
+        string GetAssemblyDirectory();
+    }
+}

@@ -1,0 +1,6 @@
+namespace WixSharpHelpers;
+
+public interface IInnoSetupHelper
+{
+    bool IsProductInstalled(string uninstallKey);
+}

@@ -1,0 +1,8 @@
+namespace WixSharpHelpers;
+
+using System.Collections.Generic;
+
+public interface IPrinterHelper
+{
+    List<string> GetPdfCreatorPrinters();
+}

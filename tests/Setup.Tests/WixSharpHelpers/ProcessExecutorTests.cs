@@ -1,0 +1,26 @@
+using System.IO;
+using Microsoft.Deployment.WindowsInstaller;
+using WixSharpHelpers;
+using Xunit;
+
+namespace Setup.Tests.WixSharpHelpers
+{
+    public class ProcessExecutorTests
+    {
+        [Theory]
+        [InlineData("-c \"exit 0\"")]
+        [InlineData("-c \"exit 3\"")]
+        public void ExecuteProcess_AProcessThatRunsAndEndsIsSuccess_WhateverItsExitCode(string arguments)
+        {
+            Assert.Equal(ActionResult.Success, new ProcessExecutor().ExecuteProcess("/bin/sh", "Test", arguments));
+        }
+
+        [Fact]
+        public void ExecuteProcess_MissingFileIsFailure()
+        {
+            var missing = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName(), "PrinterHelper.exe");
+
+            Assert.Equal(ActionResult.Failure, new ProcessExecutor().ExecuteProcess(missing, "Test", ""));
+        }
+    }
+}
