@@ -3,14 +3,8 @@ namespace Tulpep.ActiveDirectoryObjectPicker
 {
     public class DirectoryObject
     {
-        public DirectoryObject(string name, string upn)
-        {
-            Name = name;
-            Upn = upn;
-        }
+        public string Name { get; init; }
 
-        public string Name { get; }
-
-        public string Upn { get; }
+        public string Upn { get; init; }
     }
 }

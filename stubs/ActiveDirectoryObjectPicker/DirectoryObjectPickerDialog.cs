@@ -13,11 +13,11 @@ namespace Tulpep.ActiveDirectoryObjectPicker
 
         public Locations DefaultLocations { get; set; }
 
+        public DirectoryObject SelectedObject { get; private set; }
+
         public bool MultiSelect { get; set; }
 
         public bool ShowAdvancedView { get; set; }
-
-        public DirectoryObject SelectedObject { get; private set; }
 
         /// <summary>
         /// An entry with '@' is taken as a user principal name, anything else as an account name.
@@ -38,7 +38,7 @@ namespace Tulpep.ActiveDirectoryObjectPicker
             var result = form.ShowDialog();
             var account = textBox.Text.Trim();
             SelectedObject = result == DialogResult.OK && account != ""
-                ? new DirectoryObject(account, account.Contains('@') ? account : "")
+                ? new DirectoryObject { Name = account, Upn = account.Contains('@') ? account : "" }
                 : null;
             return result;
         }
