@@ -28,7 +28,12 @@ namespace Microsoft.Deployment.WindowsInstaller
         public static void Record(InstalledProduct product)
         {
             Directory.CreateDirectory(Folder);
-            product.Write(Path.Combine(Folder, product.ProductCode.ToUpperInvariant() + ".product"));
+            product.Write(FileOf(product));
+        }
+
+        public static void Remove(InstalledProduct product)
+        {
+            File.Delete(FileOf(product));
         }
 
         public static InstalledProduct FindByProductCode(string productCode)
@@ -51,6 +56,11 @@ namespace Microsoft.Deployment.WindowsInstaller
                 return Enumerable.Empty<InstalledProduct>();
 
             return Directory.GetFiles(folder, "*.product").OrderBy(f => f, StringComparer.Ordinal).Select(InstalledProduct.Read);
+        }
+
+        private static string FileOf(InstalledProduct product)
+        {
+            return Path.Combine(Folder, product.ProductCode.ToUpperInvariant() + ".product");
         }
 
         // Codes are GUID strings in braces; callers write them in either case.

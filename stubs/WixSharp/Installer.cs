@@ -67,17 +67,10 @@ namespace Microsoft.Deployment.WindowsInstaller
 
         private static void RemoveRelatedProducts(InstalledProduct package, List<string> log)
         {
-            if (!Directory.Exists(InstalledProductStore.Folder))
-                return;
-
-            foreach (var file in Directory.GetFiles(InstalledProductStore.Folder, "*.product"))
+            foreach (var installed in InstalledProductStore.FindByUpgradeCode(package.UpgradeCode))
             {
-                var installed = InstalledProduct.Read(file);
-                if (string.Equals(installed.UpgradeCode, package.UpgradeCode, StringComparison.OrdinalIgnoreCase))
-                {
-                    log.Add($"Removing {installed.ProductName} {installed.ProductVersion}");
-                    File.Delete(file);
-                }
+                log.Add($"Removing {installed.ProductName} {installed.ProductVersion}");
+                InstalledProductStore.Remove(installed);
             }
         }
 
