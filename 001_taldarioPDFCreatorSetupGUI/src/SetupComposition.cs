@@ -18,8 +18,7 @@ namespace taldario.PDFCreator.Setup.GUI
 {
     /// <summary>
     /// Creates the setup's classes for one edition, all but the windows: the start (App) adds the wizard and
-    /// hands in the machine's registry, printers, installed programs, PDF Architect and network; tests hand in
-    /// test doubles for these.
+    /// hands in the machine's registry, printers, installed programs, PDF Architect and network.
     /// </summary>
     public class SetupComposition
     {

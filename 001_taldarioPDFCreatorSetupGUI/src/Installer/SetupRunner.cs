@@ -46,6 +46,7 @@ public class SetupRunner : ISetupRunner
 
         _wixSharpSetup.ProgressChanged += (sender, args) => ProgressPercentageChanged?.Invoke(this,
             new ProgressEventArgs(_wixSharpSetup.ProgressCurrentPosition, _wixSharpSetup.ProgressTotal));
+        _wixSharpSetup.ActionStarted += (sender, args) => CurrentActionChanged?.Invoke(this, _wixSharpSetup.CurrentActionName);
     }
 
     public string VersionString => _wixSharpSetup.ProductVersion;

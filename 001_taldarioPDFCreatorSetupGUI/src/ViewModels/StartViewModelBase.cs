@@ -407,6 +407,7 @@ namespace taldario.PDFCreator.Setup.GUI.ViewModels
             HotFolderIsSelected = _userInput.HotFolderIsSelected;
             Images2PdfIsSelected = _userInput.Images2PdfIsSelected;
             OfflineActivationIsEnabled = _userInput.OfflineActivationIsEnabled;
+            RaisePropertyChanged("IsUpdate");
 
             if (LicenseCheckIsEnabled)
             {

@@ -3,7 +3,7 @@ using taldario.LicenseValidator.Interface;
 namespace taldario.PDFCreator.Setup.Shared.Helper
 {
     /// <summary>
-    /// Builds the licence checker of the licensed editions. The licence server here is the stand-in, which refuses every activation.
+    /// Builds the license checker of the licensed editions: it checks keys and activations against the license server.
     /// </summary>
     public class LicenseCheckerBuilder : ILicenseCheckerBuilder
     {

@@ -61,7 +61,8 @@ namespace Setup.Tests.EndToEnd
 
             Assert.Equal(ExitReason.Success, exitReason);
             Assert.Equal(new Version(5, 3, 0, 1), TestMachine.InstalledProducts().Single().ProductVersion);
-            Assert.Equal(new[] { "Updating existing installation of PDFCreator Free", "Installing printer" }, actions);
+            Assert.Equal(new[] { "Updating existing installation of PDFCreator Free", "CostFinalize", "RemoveExistingProducts",
+                "InstallFiles", "RegisterProduct", "InstallFinalize", "Installing printer" }, actions);
             var setupLog = _machine.CopiedLog(setup.LoggingHelper.LogFilename);
             Assert.Contains("updateprinter" + Environment.NewLine + "-portapplication=", setupLog);
             Assert.Contains("addprinter" + Environment.NewLine + "-name=Invoices", setupLog);

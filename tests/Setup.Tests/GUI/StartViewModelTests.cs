@@ -1,4 +1,6 @@
+using System.Collections.Generic;
 using System.Threading.Tasks;
+using taldario.Obsidian;
 using taldario.PDFCreator.Setup.GUI;
 using taldario.PDFCreator.Setup.GUI.Banners;
 using taldario.PDFCreator.Setup.GUI.Commands;
@@ -22,18 +24,19 @@ namespace Setup.Tests.GUI
         private readonly TestDirectory _directory = new TestDirectory();
         private readonly TestArchitectTool _architectTool = new TestArchitectTool();
         private readonly UserInput _userInput = new UserInput { InstallDirectory = "/opt/tools" };
+        private readonly SetupStatusProvider _setupStatusProvider = new SetupStatusProvider();
 
         private StartViewModelCreator Start(string productName)
         {
             var edition = EditionHelper.GetEditionProperties(productName);
             var processes = new ProcessRecorder();
-            ILicenseCheckerBuilder licenseCheckerBuilder = edition is FreeEditionProperties ? new EmptyLicenseCheckerBuilder() : new LicenseCheckerBuilder();
+            var licenseCheckerBuilder = new SetupComposition(edition, null, processes, null, null, null, _architectTool, null).LicenseCheckerBuilder;
             var updateManager = new UpdateManager(edition, new TestVersion(), _overlay.Request, processes, new TestEnvironment(), new TestDownloader());
             var showLicense = new ShowLicenseCommand(_overlay.Request, new RuntimeFileLocationProvider(new AssemblyHelper()));
 
             return new StartViewModelCreator(edition, _overlay.Translations, new TranslationHelper(_overlay.Translations), licenseCheckerBuilder,
                 _overlay.Request, _overlay.Invoker, _architectTool, new LicenseStatusHelper(), new UrlOpenCommand(processes), updateManager,
-                new TestEnvironment(), new SetupStatusProvider(), new InstallDirectoryHelper(_directory, edition), new DefaultBannerManagerFactory(), showLicense);
+                new TestEnvironment(), _setupStatusProvider, new InstallDirectoryHelper(_directory, edition), new DefaultBannerManagerFactory(), showLicense);
         }
 
         [Fact]
@@ -46,6 +49,29 @@ namespace Setup.Tests.GUI
 
             Assert.Equal((true, "/opt/tools/PDFCreator", 0), (step.IsCompleted, _userInput.InstallDirectory, _overlay.Shown.Count));
             Assert.Contains("/opt/tools/PDFCreator", _directory.Created);
+        }
+
+        [Fact]
+        public void StartScreen_TellsTheViewOfAnUpdateFoundByTheLaunchConditions()
+        {
+            var startViewModel = Start("PDFCreator");
+            var changed = new List<string>();
+            startViewModel.PropertyChanged += (sender, args) => changed.Add(args.PropertyName);
+            _setupStatusProvider.Status.IsUpdate = true;
+
+            startViewModel.ExecuteWorkflowStep(_userInput);
+
+            Assert.Contains("IsUpdate", changed);
+        }
+
+        [Fact]
+        public async Task LicenseAgreement_ShowsTheLicenseShippedBesideTheProgram()
+        {
+            var startViewModel = Start("PDFCreator");
+
+            await ((IAsyncCommand)startViewModel.ShowLicenseCommand).ExecuteAsync(null);
+
+            Assert.StartsWith("# License Agreement", Assert.IsType<ShowMarkdownInteraction>(Assert.Single(_overlay.Shown)).Markdown);
         }
 
         [Fact]
