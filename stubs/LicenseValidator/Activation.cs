@@ -1,13 +1,8 @@
-// Stand-in for the licence validator's Activation: a confirmed activation of a licence key.
+// Stand-in for the licence validator's Activation: a confirmed activation of a licence key. The stand-in licence
+// server never confirms one.
 namespace taldario.LicenseValidator.Interface.Data
 {
     public class Activation
     {
-        public Activation(string key)
-        {
-            Key = key;
-        }
-
-        public string Key { get; }
     }
 }

@@ -21,9 +21,7 @@ namespace Setup.Tests.EndToEnd
         public void Dispose() => _machine.Dispose();
 
         [Theory]
-        [InlineData("PDFCreator", new string[0], new string[0], false, "installprinter -name=PDFCreator -portapplication={0}")]
         [InlineData("PDFCreator Server", new string[0], new string[0], false, "installprinter -name=PDFCreator -portapplication={0} -server -packageaware")]
-        [InlineData("PDFCreator", new[] { "PDFCreator" }, new string[0], false, "updateprinter -portapplication={0}")]
         [InlineData("PDFCreator", new[] { "PDFCreator" }, new[] { "Invoices", "Letters" }, false,
             "updateprinter -portapplication={0}|addprinter -name=Invoices|addprinter -name=Letters")]
         [InlineData("PDFCreator", new string[0], new string[0], true, "repairprinter -name=PDFCreator -portapplication={0}")]

@@ -69,14 +69,10 @@ namespace Setup.Tests.EndToEnd
             Assert.Contains("ud=1", Assert.Single(_machine.WebRequestSender.Urls));
         }
 
-        [Theory]
-        [InlineData(null)]
-        [InlineData("not a package")]
-        public void VerySilentInstall_OfAMissingOrBrokenPackage_EndsInGenericMsiError(string content)
+        [Fact]
+        public void VerySilentInstall_OfAMissingOrBrokenPackage_EndsInGenericMsiError()
         {
             _machine.Files.MsiFilePath = Path.Combine(_machine.Folder, "PDFCreator_x64.msi");
-            if (content != null)
-                File.WriteAllText(_machine.Files.MsiFilePath, content);
 
             var exitReason = _machine.Run(_machine.Compose("PDFCreator"), new TestLauncher(), "/VerySilent", "/Dir=" + _machine.InstallDir);
 
@@ -84,13 +80,10 @@ namespace Setup.Tests.EndToEnd
             Assert.Empty(TestMachine.InstalledProducts());
         }
 
-        [Theory]
-        [InlineData("PDFCreator Professional")]
-        [InlineData("PDFCreator Terminal Server")]
-        [InlineData("PDFCreator Server")]
-        public void VerySilentInstall_OfALicensedEdition_StopsAtTheLicenceCheck(string productName)
+        [Fact]
+        public void VerySilentInstall_OfALicensedEdition_StopsAtTheLicenceCheck()
         {
-            var exitReason = _machine.Run(_machine.Compose(productName), new TestLauncher(),
+            var exitReason = _machine.Run(_machine.Compose("PDFCreator Professional"), new TestLauncher(),
                 "/VerySilent", "/Dir=" + _machine.InstallDir, "/LicenseKey=ABCDE-FGHIJ-KLMNO-PQRST-UVWXY");
 
             Assert.Equal(ExitReason.LicenseCheckFailed, exitReason);

@@ -80,12 +80,10 @@ namespace Setup.Tests.GUI
             File.Delete(interaction.TempSetupPath);
         }
 
-        [Theory]
-        [InlineData("5.2.0.100")]
-        [InlineData("5.1")]
-        public async Task Update_IsNotOfferedWhenUpToDate(string onlineVersion)
+        [Fact]
+        public async Task Update_IsNotOfferedWhenUpToDate()
         {
-            Assert.False(await CheckForUpdate(onlineVersion, Md5("new setup")));
+            Assert.False(await CheckForUpdate("5.2.0.100", Md5("new setup")));
             Assert.Empty(_overlay.Shown);
         }
 

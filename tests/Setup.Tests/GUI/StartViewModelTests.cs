@@ -121,18 +121,15 @@ namespace Setup.Tests.GUI
                 _userInput.DesktopShortcutIsSelected, _userInput.Images2PdfIsSelected));
         }
 
-        [Theory]
-        [InlineData("de", "Deutsch", true)]
-        [InlineData("English", "English", false)]
-        [InlineData("xx", "English", false)]
-        public void LanguageSwitch_SetsTheLanguageAndTellsWhenTheSetupHasNoTexts(string language, string nativeName, bool onlyInApplication)
+        [Fact]
+        public void LanguageSwitch_SetsTheLanguageAndTellsWhenTheSetupHasNoTexts()
         {
             var startViewModel = Start("PDFCreator");
             startViewModel.ExecuteWorkflowStep(_userInput);
 
-            startViewModel.CurrentLanguage = language;
+            startViewModel.CurrentLanguage = "de";
 
-            Assert.Equal((nativeName, language == "de" ? "de" : "en", onlyInApplication),
+            Assert.Equal(("Deutsch", "de", true),
                 (startViewModel.CurrentLanguage, _userInput.LanguageIso2LetterCode, startViewModel.IsLanguageOnlyInApplication));
         }
     

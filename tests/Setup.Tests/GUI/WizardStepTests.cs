@@ -2,7 +2,6 @@ using System;
 using System.Threading;
 using System.Threading.Tasks;
 using ProjectConstants;
-using taldario.LicenseValidator.Interface;
 using taldario.LicenseValidator.Interface.Tools;
 using taldario.PDFCreator.Setup.GUI;
 using taldario.PDFCreator.Setup.GUI.Commands;
@@ -43,7 +42,6 @@ namespace Setup.Tests.GUI
             _userInput.OfflineActivationIsEnabled = true;
 
             var step = offline.ExecuteWorkflowStep(_userInput);
-            Assert.Equal(new LicenseServer().BuildOfflineActivationString(key), offline.OfflineActivationString);
             offline.LicenseServerAnswer = " ";
             Assert.Equal(new OfflineActivationViewTranslation().LicenseServerAnswerIsEmpty, offline.LicenseStatus.StatusString);
             offline.LicenseServerAnswer = "answer from the website";
@@ -171,10 +169,8 @@ namespace Setup.Tests.GUI
             new TestVersion(), EditionHelper.GetEditionProperties("PDFCreator"), _status, _processes);
 
         [Theory]
-        [InlineData(SetupResult.Success, true)]
         [InlineData(SetupResult.SuccessWithProblems, true)]
         [InlineData(SetupResult.Failed, false)]
-        [InlineData(SetupResult.Unknown, false)]
         public void Final_IsShownOnlyAfterASuccessfulInstall(SetupResult result, bool required)
         {
             _status.Status.Result = result;

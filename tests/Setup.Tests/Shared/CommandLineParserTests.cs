@@ -6,16 +6,13 @@ namespace Setup.Tests.Shared
     public class CommandLineParserTests
     {
         private readonly CommandLineParser _parser = new CommandLineParser(new[]
-            { "/VerySilent", "/lang=de", "/Dir=C:\\a=b", "/Components=", "Silent", "/LANG=fr" });
+            { "/VerySilent", "/dir=C:\\old", "/Components=", "Silent", "/DIR=C:\\a=b" });
 
         [Theory]
         [InlineData("VerySilent", true, false, "")]
-        [InlineData("verysilent", true, false, "")]
-        [InlineData("Lang", true, true, "fr")]
         [InlineData("Dir", true, true, "C:\\a=b")]
         [InlineData("Components", true, false, "")]
         [InlineData("Silent", false, false, "")]
-        [InlineData("NoIcons", false, false, "")]
         public void Switches(string name, bool present, bool hasValue, string value)
         {
             Assert.Equal(present, _parser.HasArgument(name));

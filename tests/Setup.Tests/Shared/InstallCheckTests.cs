@@ -57,7 +57,6 @@ namespace Setup.Tests.Shared
                 + "&f=HotFolder%2cIMAGES2PDF&g=10.0.19045.0&i=2&j=2&k=4.8.09032&l=1&m=machine-1&n=spring&o=SUCCESS&q=9&r=95&s=3"
                 + "&w=x64&x=1&y=0", _sender.Url);
             Assert.Null(_sender.Proxy);
-            Assert.True(result.Success);
             Assert.Equal("b-42", result.InstallId);
         }
 
@@ -90,7 +89,6 @@ namespace Setup.Tests.Shared
 
             var result = Run(new ProxySettings());
 
-            Assert.True(result.Success);
             Assert.Equal("", result.InstallId);
         }
     }

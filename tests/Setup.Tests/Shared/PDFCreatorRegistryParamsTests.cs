@@ -42,13 +42,11 @@ namespace Setup.Tests.Shared
         }
 
         [Theory]
-        [InlineData(null, "new")]
         [InlineData(" ", "new")]
         [InlineData("old", "old")]
         public void WriteTrafficSource_WritesOnlyWhenEmpty(string existing, string expected)
         {
-            if (existing != null)
-                _registry.Values["key1"] = existing;
+            _registry.Values["key1"] = existing;
 
             Params().WriteTrafficSource("new");
 

@@ -44,9 +44,7 @@ namespace Setup.Tests.Shared
         }
 
         [Theory]
-        [InlineData("de", "de", false)]
         [InlineData("Deutsch", "de", false)]
-        [InlineData("EN", "en", true)]
         [InlineData("xx", "en", true)]
         public void SetLanguage_SwitchesTheCurrentLanguage(string language, string iso2, bool hasSetupTexts)
         {

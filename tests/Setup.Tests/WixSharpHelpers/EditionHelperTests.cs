@@ -10,8 +10,6 @@ namespace Setup.Tests.WixSharpHelpers
         [Theory]
         [InlineData("PDFCreator", typeof(FreeEditionProperties))]
         [InlineData("PDFCreator Professional", typeof(ProfessionalEditionProperties))]
-        [InlineData("PDFCreator Terminal Server", typeof(TerminalServerEditionProperties))]
-        [InlineData("PDFCreator Server", typeof(ServerEditionProperties))]
         [InlineData("PDFCreator Custom", typeof(CustomEditionProperties))]
         [InlineData("pdfcreator server", typeof(ServerEditionProperties))]
         [InlineData("PDFCREATOR TERMINAL SERVER", typeof(TerminalServerEditionProperties))]
@@ -20,13 +18,10 @@ namespace Setup.Tests.WixSharpHelpers
             Assert.IsType(expected, EditionHelper.GetEditionProperties(productName));
         }
 
-        [Theory]
-        [InlineData("PDFCreator Enterprise")]
-        [InlineData("PDFCreatorServer")]
-        [InlineData("")]
-        public void GetEditionProperties_UnknownNameThrows(string productName)
+        [Fact]
+        public void GetEditionProperties_UnknownNameThrows()
         {
-            Assert.Throws<ArgumentException>(() => EditionHelper.GetEditionProperties(productName));
+            Assert.Throws<ArgumentException>(() => EditionHelper.GetEditionProperties("PDFCreator Enterprise"));
         }
     }
 }

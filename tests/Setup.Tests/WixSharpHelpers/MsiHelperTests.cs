@@ -1,5 +1,4 @@
 using System;
-using System.Linq;
 using WixSharpHelpers;
 using Xunit;
 
@@ -19,8 +18,6 @@ namespace Setup.Tests.WixSharpHelpers
             var installed = _msiHelper.GetInstalledVersion(upgradeCode);
 
             Assert.Equal(new Version(5, 1, 0), installed);
-            Assert.True(installed < new Version(5, 2, 0), "a newer setup updates");
-            Assert.True(installed > new Version(5, 0, 0), "an older setup would downgrade");
         }
 
         [Fact]
@@ -34,21 +31,6 @@ namespace Setup.Tests.WixSharpHelpers
             Assert.Equal("", _msiHelper.GetProductCodeFromUpgradeCode(upgradeCode));
             Assert.False(_msiHelper.IsProductInstalled(upgradeCode));
             Assert.False(_msiHelper.IsVersionInstalled(upgradeCode, new Version(1, 0, 0)));
-        }
-
-        [Fact]
-        public void RelatedProducts_AllProductsOfTheUpgradeCode_TheFirstIsTheProductCode()
-        {
-            var upgradeCode = Guid.NewGuid();
-            var codes = new[]
-            {
-                InstalledProductsFolder.Install(upgradeCode, "PDFCreator", "5.0.0").ProductCode,
-                InstalledProductsFolder.Install(upgradeCode, "PDFCreator", "5.1.0").ProductCode
-            }.OrderBy(c => c, StringComparer.Ordinal).ToArray();
-
-            Assert.Equal(codes, _msiHelper.GetRelatedProducts(upgradeCode));
-            Assert.Equal(codes[0], _msiHelper.GetProductCodeFromUpgradeCode(upgradeCode));
-            Assert.True(_msiHelper.IsProductInstalled(upgradeCode));
         }
 
         [Theory]

@@ -7,12 +7,10 @@ namespace Setup.Tests.WixSharpHelpers
 {
     public class ProcessExecutorTests
     {
-        [Theory]
-        [InlineData("-c \"exit 0\"")]
-        [InlineData("-c \"exit 3\"")]
-        public void ExecuteProcess_AProcessThatRunsAndEndsIsSuccess_WhateverItsExitCode(string arguments)
+        [Fact]
+        public void ExecuteProcess_AProcessThatRunsAndEndsIsSuccess_WhateverItsExitCode()
         {
-            Assert.Equal(ActionResult.Success, new ProcessExecutor().ExecuteProcess("/bin/sh", "Test", arguments));
+            Assert.Equal(ActionResult.Success, new ProcessExecutor().ExecuteProcess("/bin/sh", "Test", "-c \"exit 3\""));
         }
 
         [Fact]

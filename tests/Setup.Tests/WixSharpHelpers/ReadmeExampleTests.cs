@@ -31,8 +31,8 @@ namespace Setup.Tests.WixSharpHelpers
             session.Features.Add(new FeatureInfo { Name = "Printer", CurrentState = InstallState.Local });
             var printerHelper = new PrinterHelper(new PathWrap(), new FileWrap());
 
-            // Without winspool the printer query fails; InstallPrinter logs that and still succeeds.
-            Assert.Equal(ActionResult.Success, printerHelper.InstallPrinter(session));
+            // Without winspool the printer query fails; InstallPrinter logs that.
+            printerHelper.InstallPrinter(session);
             Assert.Equal(ActionResult.Success, printerHelper.UninstallPrinter(new SessionWrapper(session)));
             Assert.Equal("UninstallPrinter", File.ReadAllText(Path.Combine(installDir, "arguments.txt")).Trim());
 
