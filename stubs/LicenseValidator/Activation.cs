@@ -1,4 +1,4 @@
-// Stand-in for the licence validator's Activation: a confirmed activation of a licence key. The stand-in licence
+// Stand-in for the license validator's Activation: a confirmed activation of a license key. The stand-in license
 // server never confirms one.
 namespace taldario.LicenseValidator.Interface.Data
 {
