@@ -24,7 +24,8 @@ namespace taldario.PDFCreator.Setup.GUI
             try
             {
                 string subKey =  $@"SOFTWARE\taldario\{_editionProperties.InstallFolderName}\Program";
-                var regKey = Registry.LocalMachine.OpenSubKey(subKey)?.GetValue("ApplicationPath")?.ToString();
+                using var programKey = Registry.LocalMachine.OpenSubKey(subKey);
+                var regKey = programKey?.GetValue("ApplicationPath")?.ToString();
                 return string.IsNullOrEmpty(regKey) ? PathSafe.Combine(Environment.GetEnvironmentVariable("PROGRAMFILES"), _editionProperties.InstallFolderName) : regKey;
             }
             catch (Exception)

@@ -162,9 +162,8 @@ namespace taldario.PDFCreator.Setup.GUI
                 {
                     try
                     {
-                        // The major version comes from architect_setup.exe in the current working
-                        // directory, so the result depends on where the process was started.
-                        var fi = FileVersionInfo.GetVersionInfo(Path.Combine(Directory.GetCurrentDirectory(), "architect_setup.exe"));
+                        // The major version comes from the bundled architect_setup.exe beside the setup.
+                        var fi = FileVersionInfo.GetVersionInfo(_runtimeFileLocationProvider.ArchitectInstallerPath);
                         _pdfArchitectMajorVersion = fi.ProductMajorPart;
                     }
                     catch (Exception ex)
@@ -218,7 +217,7 @@ namespace taldario.PDFCreator.Setup.GUI
 
                             if (displayName.StartsWith(msiDisplayName, StringComparison.OrdinalIgnoreCase)
                                 && !displayName.Contains("Enterprise")
-                                && appInfoKey.GetValue("Publisher").ToString().Contains("taldario")
+                                && appInfoKey.GetValue("Publisher")?.ToString().Contains("taldario") == true
                                 && appInfoKey.GetValue("InstallLocation") != null)
                             {
                                 // The first matching entry decides. If architect.exe is missing
@@ -230,9 +229,8 @@ namespace taldario.PDFCreator.Setup.GUI
                     }
                     catch
                     {
-                        // Any error reading an entry, such as a missing Publisher value, ends the
-                        // whole search with null.
-                        return null;
+                        // An entry that cannot be read is skipped.
+                        continue;
                     }
                 }
             }

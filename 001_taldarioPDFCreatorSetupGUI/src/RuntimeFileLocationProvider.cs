@@ -59,7 +59,7 @@ namespace taldario.PDFCreator.Setup.GUI
         /// </summary>
         private void UnpackDelta(string deltaFile, string sourceFile, string targetFile)
         {
-            var patchProcess = new Process();
+            using var patchProcess = new Process();
             patchProcess.StartInfo.FileName = PathSafe.Combine(RuntimePath, "Octodiff.exe");
             patchProcess.StartInfo.Arguments = "patch \"" + sourceFile + "\" \"" + deltaFile + "\" \"" + targetFile + "\"";
             patchProcess.StartInfo.WindowStyle = ProcessWindowStyle.Hidden;

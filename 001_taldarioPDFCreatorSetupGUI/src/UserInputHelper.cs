@@ -46,9 +46,9 @@ namespace taldario.PDFCreator.Setup.GUI
         {
             var userInput = new UserInput();
 
-            var setupLanguage = _registry.GetValue(@"HKEY_LOCAL_MACHINE\SOFTWARE\taldario\PDFCreator", "SetupLanguage", "");
+            var setupLanguage = _registry.GetValue(@"HKEY_LOCAL_MACHINE\SOFTWARE\taldario\PDFCreator", "SetupLanguage", null);
 
-            // A null registry result falls back to the current UI culture's two-letter code, e.g.
+            // A missing key or value gives null and falls back to the current UI culture's two-letter code, e.g.
             // "de".
             if (setupLanguage != null)
             {

@@ -64,7 +64,7 @@ namespace taldario.PDFCreator.Setup.GUI
         /// </summary>
         private void UnpackDelta(string deltaFile, string sourceFile, string targetFile)
         {
-            var process = new Process();
+            using var process = new Process();
 
             process.StartInfo.FileName = PathSafe.Combine(RuntimePath, "Octodiff.exe");
             process.StartInfo.Arguments = "patch \"" + sourceFile + "\" \"" + deltaFile + "\" \"" + targetFile + "\"";

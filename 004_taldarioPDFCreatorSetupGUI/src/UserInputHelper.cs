@@ -53,7 +53,7 @@ namespace taldario.PDFCreator.Setup.GUI
         {
             var userInput = new UserInput();
 
-            var storedLocale = _registry.GetValue(@"HKEY_LOCAL_MACHINE\SOFTWARE\taldario\PDFCreator", "SetupLanguage", "");
+            var storedLocale = _registry.GetValue(@"HKEY_LOCAL_MACHINE\SOFTWARE\taldario\PDFCreator", "SetupLanguage", null);
             if (storedLocale != null)
             {
                 userInput.LanguageIso2LetterCode = storedLocale.ToString();

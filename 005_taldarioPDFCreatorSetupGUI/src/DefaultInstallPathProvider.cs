@@ -20,8 +20,8 @@ namespace taldario.PDFCreator.Setup.GUI
             {
                 // A path recorded by an existing installation takes precedence, so an update lands
                 // in the same folder. Otherwise the Program Files folder is used.
-                var installedDir = Registry.LocalMachine.OpenSubKey(@"SOFTWARE\taldario\" + _editionProperties.InstallFolderName + @"\Program")
-                    ?.GetValue("ApplicationPath")?.ToString();
+                using var programKey = Registry.LocalMachine.OpenSubKey(@"SOFTWARE\taldario\" + _editionProperties.InstallFolderName + @"\Program");
+                var installedDir = programKey?.GetValue("ApplicationPath")?.ToString();
 
                 return !string.IsNullOrEmpty(installedDir)
                     ? installedDir

@@ -101,7 +101,7 @@ namespace taldario.PDFCreator.Setup.GUI
             if (setupStatus.ExitReason == ExitReason.TerminalServerEditionIsRequired)
                 return InstallCheck.ExitReason.IncompatibleWindow;
             if (setupStatus.ExitReason == ExitReason.EditionNotValidForMultiSession)
-                return InstallCheck.ExitReason.BetaVersionIsTooOld;
+                return InstallCheck.ExitReason.IncompatibleWindow;
             if (setupStatus.ExitReason == ExitReason.InCompatibleProgramInstalled)
                 return InstallCheck.ExitReason.IncompatiblePdfArchitectInstalled;
 

@@ -51,7 +51,7 @@ namespace taldario.PDFCreator.Setup.GUI
         /// </summary>
         private void UnpackDelta(string deltaFile, string sourceFile, string targetFile)
         {
-            var process = new Process
+            using var process = new Process
             {
                 StartInfo =
                 {

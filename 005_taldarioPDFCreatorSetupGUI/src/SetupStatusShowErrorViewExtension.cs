@@ -3,8 +3,8 @@ namespace taldario.PDFCreator.Setup.GUI
     public static class SetupStatusShowErrorViewExtension
     {
         /// <summary>
-        /// Only Failure and Aborted count as unsuccessful. SuccessWithProblems and any unlisted
-        /// result count as installed.
+        /// Only Failed and Unknown (a setup aborted before any result) count as unsuccessful.
+        /// SuccessWithProblems and any unlisted result count as installed.
         /// </summary>
         public static bool InstalledSuccessfully(this SetupStatus setupStatus)
         {
@@ -14,9 +14,9 @@ namespace taldario.PDFCreator.Setup.GUI
                     return true;
                 case SetupResult.SuccessWithProblems:
                     return true;
-                case SetupResult.Failure:
+                case SetupResult.Failed:
                     return false;
-                case SetupResult.Aborted:
+                case SetupResult.Unknown:
                     return false;
                 default:
                     return true;

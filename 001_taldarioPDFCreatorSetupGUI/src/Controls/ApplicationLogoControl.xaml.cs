@@ -34,8 +34,8 @@ namespace taldario.PDFCreator.Setup.GUI.Controls
 
         private void SetCustomText()
         {
-            // Only the edition named exactly "Custom" shows text; any other edition clears it.
-            if (EditionProperties.EditionName != "Custom")
+            // Only the edition named exactly "Custom" shows text; any other edition, or none, clears it.
+            if (EditionProperties?.EditionName != "Custom")
             {
                 CustomTextBlock.Text = "";
                 return;
@@ -51,9 +51,9 @@ namespace taldario.PDFCreator.Setup.GUI.Controls
         private void SetLogo()
         {
             // The key is the edition name with its spaces removed, e.g. "Terminal Server" gives
-            // "PDFCreator.TerminalServer".
+            // "PDFCreator.TerminalServer". Without edition properties no logo is shown.
             var resourceName = "PDFCreator." + EditionProperties?.EditionName.Replace(" ", "");
-            LogoContentControl.Content = FindResource(resourceName);
+            LogoContentControl.Content = EditionProperties == null ? null : FindResource(resourceName);
         }
 
         public ApplicationLogoControl()

@@ -228,7 +228,7 @@ public class PrinterInstaller : IPrinterInstaller
             if (!installPrinterSuccessful)
             {
                 _logger.Warn("Installing printers failed, trying to repair the printers");
-                await RunRepairPrinter(printerHelperTarget, portApplicationExe, printerName);
+                installPrinterSuccessful = await RunRepairPrinter(printerHelperTarget, portApplicationExe, printerName);
             }
 
             if (missingPrinterList.Any())
@@ -246,10 +246,11 @@ public class PrinterInstaller : IPrinterInstaller
                 }
             }
 
-            return true;
+            return installPrinterSuccessful;
         }
-        catch
+        catch (Exception ex)
         {
+            _logger.Error(ex, "Error while installing the printers");
             return false;
         }
     }

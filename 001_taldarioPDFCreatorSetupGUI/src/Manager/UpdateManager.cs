@@ -63,8 +63,11 @@ namespace taldario.PDFCreator.Setup.GUI.Manager
             if (!interaction.Success)
                 return false;
 
-            // The new installer receives the arguments string from _environment.CommandLine.
-            if (!StartSetup(interaction.TempSetupPath, _environment.CommandLine))
+            // The new installer receives the arguments of _environment.CommandLine, without the
+            // program path (quoted or not) in front of them.
+            var commandLine = _environment.CommandLine;
+            var argumentsStart = commandLine.StartsWith("\"") ? commandLine.IndexOf('"', 1) + 1 : commandLine.IndexOf(' ') + 1;
+            if (!StartSetup(interaction.TempSetupPath, argumentsStart > 0 ? commandLine.Substring(argumentsStart).Trim() : ""))
                 return false;
 
             return true;

@@ -64,6 +64,7 @@ namespace taldario.PDFCreator.Setup.GUI.ViewModels
         protected override void HandleInteractionObjectChanged()
         {
             UpdateHeader = Translation.GetUpdateHeader(Interaction.OnlineVersion);
+            UpdateMessage = "";
             if (Interaction.ShowExtendedUpdateHint)
             {
                 UpdateMessage = Translation.UpdateHintLatestWindows + Environment.NewLine + Environment.NewLine;

@@ -274,8 +274,8 @@ namespace taldario.PDFCreator.Setup.GUI.Helper
                             var displayName = productKey.GetValue(@"DisplayName").ToString();
                             if (displayName.StartsWith(msiDisplayName, StringComparison.OrdinalIgnoreCase) && !displayName.Contains(@"Enterprise"))
                             {
-                                if (productKey.GetValue(@"Publisher").ToString().Contains(@"taldario") ||
-                                    productKey.GetValue(@"Publisher").ToString().Contains(@"Avanquest"))
+                                if (productKey.GetValue(@"Publisher")?.ToString().Contains(@"taldario") == true ||
+                                    productKey.GetValue(@"Publisher")?.ToString().Contains(@"Avanquest") == true)
                                 {
                                     if (productKey.GetValue(@"InstallLocation") != null)
                                     {
@@ -295,7 +295,8 @@ namespace taldario.PDFCreator.Setup.GUI.Helper
                     }
                     catch
                     {
-                        return null;
+                        // An entry that cannot be read is skipped.
+                        continue;
                     }
                 }
             }

@@ -200,13 +200,12 @@ namespace taldario.PDFCreator.Setup.GUI.Installer
                     printerResult = await RunInstallPrinter(printerHelperTarget, portApplicationExe, printerName, isServerEdition);
                 }
 
-                // A failed install or update falls back to a repair. The method carries on
-                // whatever the repair returns.
+                // A failed install or update falls back to a repair, whose result then counts.
                 if (!printerResult)
                 {
                     _logger.Warn("Installing printers failed, trying to repair the printers");
                     //repair
-                    await RunRepairPrinter(printerHelperTarget, portApplicationExe, printerName);
+                    printerResult = await RunRepairPrinter(printerHelperTarget, portApplicationExe, printerName);
                 }
 
                 // Missing printers are added one at a time, after the main printer step.
@@ -219,11 +218,12 @@ namespace taldario.PDFCreator.Setup.GUI.Installer
                     }
                 }
 
-                return true;
+                return printerResult;
             }
-            catch
+            catch (Exception ex)
             {
-                // Any exception from the printer steps yields false instead of propagating.
+                // Any exception from the printer steps is logged and yields false instead of propagating.
+                _logger.Error(ex, "Error while installing the printers");
                 return false;
             }
         }

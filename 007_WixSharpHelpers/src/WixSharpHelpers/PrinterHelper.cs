@@ -160,7 +160,7 @@ public class PrinterHelper : IPrinterHelper
             // 255 stays as the marker for a timeout when the helper does not exit within 60
             // seconds; a real exit code of 255 is reported the same way.
             var exitCode = 255;
-            var printerHelperProcess = new Process();
+            using var printerHelperProcess = new Process();
             // Each name is quoted and followed by a comma, e.g. "A","B", with the trailing comma
             // left in the argument.
             var sb = new StringBuilder();
@@ -287,7 +287,7 @@ public class PrinterHelper : IPrinterHelper
         if (error != 0x7A) //ERROR_INSUFFICIENT_BUFFER
             throw new Win32Exception(error);
         var pAddr = Marshal.AllocHGlobal((int)needed);
-        // If this call fails, the allocated buffer is not freed before the throw.
+        // If this call fails, the allocated buffer is freed before the throw.
         if (EnumPrinters(flags, null, level, pAddr, needed, ref needed, ref returned))
         {
             var printerInfo5 = new PRINTER_INFO_5[returned];
@@ -303,6 +303,7 @@ public class PrinterHelper : IPrinterHelper
             return printerInfo5;
         }
         error = Marshal.GetLastWin32Error();
+        Marshal.FreeHGlobal(pAddr);
         throw new Win32Exception(error);
     }
 
@@ -330,7 +331,9 @@ public class PrinterHelper : IPrinterHelper
         var pPorts = Marshal.AllocHGlobal((int)pcbNeeded);
         if (!EnumPorts(null, 2, pPorts, pcbNeeded, ref pcbNeeded, ref pcReturned))
         {
-            throw new Win32Exception(Marshal.GetLastWin32Error());
+            var error = Marshal.GetLastWin32Error();
+            Marshal.FreeHGlobal(pPorts);
+            throw new Win32Exception(error);
         }
 
         var portList = new List<PORT_INFO_2>();

@@ -26,7 +26,7 @@ public class ProcessExecutor : IProcessExecutor
 
             return ActionResult.Failure;
         }
-        var p = new System.Diagnostics.Process();
+        using var p = new System.Diagnostics.Process();
 
         p.StartInfo.FileName = path;
 

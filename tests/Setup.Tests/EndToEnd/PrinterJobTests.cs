@@ -21,23 +21,22 @@ namespace Setup.Tests.EndToEnd
         public void Dispose() => _machine.Dispose();
 
         [Theory]
-        [InlineData("PDFCreator Server", new string[0], new string[0], false, "installprinter -name=PDFCreator -portapplication={0} -server -packageaware")]
-        [InlineData("PDFCreator", new[] { "PDFCreator" }, new[] { "Invoices", "Letters" }, false,
+        [InlineData("PDFCreator Server", new string[0], new string[0], 0, true, "installprinter -name=PDFCreator -portapplication={0} -server -packageaware")]
+        [InlineData("PDFCreator", new[] { "PDFCreator" }, new[] { "Invoices", "Letters" }, 0, true,
             "updateprinter -portapplication={0}|addprinter -name=Invoices|addprinter -name=Letters")]
-        [InlineData("PDFCreator", new string[0], new string[0], true, "repairprinter -name=PDFCreator -portapplication={0}")]
+        [InlineData("PDFCreator", new string[0], new string[0], 1, true, "repairprinter -name=PDFCreator -portapplication={0}")]
+        [InlineData("PDFCreator", new string[0], new string[0], 2, false, "")]
         public async Task InstallOrUpdatePrinter_RunsPrinterHelperForWhatTheMachineHasAndMisses(string productName,
-            string[] installedPrinters, string[] missingPrinters, bool firstRunFails, string expectedRuns)
+            string[] installedPrinters, string[] missingPrinters, int failingRuns, bool done, string expectedRuns)
         {
             _machine.PlacePrinterHelperDll();
-            _printerHelper.FailNextRun = firstRunFails;
+            _printerHelper.RunsToFail = failingRuns;
             var printerInstaller = new PrinterInstaller(_machine.Files, EditionHelper.GetEditionProperties(productName),
                 new ProcessStarter(), new TestPrinters(installedPrinters), _printerHelper, _printerHelper);
 
-            var done = await printerInstaller.InstallOrUpdatePrinterIfRequired(_machine.InstallDir, missingPrinters);
-
-            Assert.True(done);
+            Assert.Equal(done, await printerInstaller.InstallOrUpdatePrinterIfRequired(_machine.InstallDir, missingPrinters));
             var portApplication = Path.Combine(_machine.InstallDir, "PDFCreator-cli.exe");
-            Assert.Equal(string.Format(expectedRuns, portApplication).Split('|'), _printerHelper.Runs);
+            Assert.Equal(string.Format(expectedRuns, portApplication).Split('|', StringSplitOptions.RemoveEmptyEntries), _printerHelper.Runs);
         }
     }
 }

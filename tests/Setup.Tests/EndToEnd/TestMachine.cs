@@ -171,7 +171,7 @@ namespace Setup.Tests.EndToEnd
         private readonly FileWrap _file = new FileWrap();
         private readonly PathWrap _path = new PathWrap();
         public List<string> Runs { get; } = new List<string>();
-        public bool FailNextRun { get; set; }
+        public int RunsToFail { get; set; }
 
         public string ReadAllText(string path)
         {
@@ -183,9 +183,9 @@ namespace Setup.Tests.EndToEnd
         public string GetTempFileName()
         {
             var tempFile = _path.GetTempFileName();
-            if (!FailNextRun)
+            if (RunsToFail == 0)
                 return tempFile;
-            FailNextRun = false;
+            RunsToFail--;
             return Path.Combine(tempFile + "-missing", "printerhelper.log");
         }
 

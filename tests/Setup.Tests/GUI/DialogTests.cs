@@ -75,7 +75,7 @@ namespace Setup.Tests.GUI
             var interaction = (UpdateDownloadInteraction)Assert.Single(_overlay.Shown);
             Assert.Equal((true, "5.3.0", hint), (started, interaction.OnlineVersion, interaction.ShowExtendedUpdateHint));
             Assert.Equal(hint, _download.UpdateMessage.StartsWith(new UpdateDownloadTranslation().UpdateHintLatestWindows));
-            Assert.Equal(interaction.TempSetupPath + " setup.exe /Lang=de", Assert.Single(_processes.Started));
+            Assert.Equal(interaction.TempSetupPath + " /Lang=de", Assert.Single(_processes.Started));
             Assert.Equal("new setup", File.ReadAllText(interaction.TempSetupPath));
             File.Delete(interaction.TempSetupPath);
         }

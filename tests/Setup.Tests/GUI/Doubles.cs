@@ -127,7 +127,7 @@ namespace Setup.Tests.GUI
 
     internal class TestEnvironment : IEnvironment
     {
-        public string CommandLine => "setup.exe /Lang=de";
+        public string CommandLine => "\"C:\\Program Files\\setup.exe\" /Lang=de";
         public OperatingSystem OSVersion { get; set; } = new OperatingSystem(PlatformID.Win32NT, new Version(10, 0, 22621, 0));
         public void Exit(int exitCode) { }
     }

@@ -1,4 +1,6 @@
 using System;
+using System.Diagnostics;
+using System.IO;
 using System.Threading;
 using System.Threading.Tasks;
 using ProjectConstants;
@@ -136,6 +138,25 @@ namespace Setup.Tests.GUI
 
             Assert.Equal(required, new ArchitectSecondChanceViewModel(_overlay.Translations, architectTool).IsStepRequired(_userInput));
             Assert.Equal(required, new ArchitectBusinessViewModel(_overlay.Translations, architectTool).IsStepRequired(_userInput));
+        }
+
+        private class SetupFolder : IAssemblyHelper
+        {
+            public string Path { get; } = Directory.CreateTempSubdirectory().FullName;
+            public string GetAssemblyDirectory() => Path;
+        }
+
+        [Fact]
+        public void ArchitectVersion_IsReadFromTheBundledInstallerBesideTheSetup()
+        {
+            var setupFolder = new SetupFolder();
+            var installer = typeof(NLog.Logger).Assembly.Location;
+            File.Copy(installer, System.IO.Path.Combine(setupFolder.Path, "architect_setup.exe"));
+
+            var architectTool = new PdfArchitectTool(new RuntimeFileLocationProvider(setupFolder), _processes);
+
+            Assert.Equal(FileVersionInfo.GetVersionInfo(installer).ProductMajorPart, architectTool.PdfArchitectMajorVersion);
+            Directory.Delete(setupFolder.Path, true);
         }
 
         [Theory]
