@@ -16,8 +16,8 @@ namespace taldario.PDFCreator.Setup.GUI
     {
         public DebugRuntimeFileLocationProvider(IAssemblyHelper assemblyHelper)
         {
-            var testPath = Path.GetFullPath(PathSafe.Combine(assemblyHelper.GetAssemblyDirectory(), @"..\..\..\..\..\.."));
-            var buildPath = PathSafe.Combine(testPath, @"build\tmp\bootstrapper");
+            var repoRoot = Path.GetFullPath(PathSafe.Combine(assemblyHelper.GetAssemblyDirectory(), @"..\..\..\..\..\.."));
+            var bootstrapperBuildDir = PathSafe.Combine(repoRoot, @"build\tmp\bootstrapper");
             // Only the package for the current architecture is looked for; there is no patch step
             // here.
             var msiPattern = Environment.Is64BitOperatingSystem ? "*_x64.msi" : "*_x86.msi";
@@ -26,21 +26,21 @@ namespace taldario.PDFCreator.Setup.GUI
             {
                 // Exactly one match is required; a missing folder, no match or several matches all
                 // show the message and exit the process with code 1.
-                MsiFilePath = Directory.EnumerateFiles(buildPath, msiPattern, SearchOption.TopDirectoryOnly).Single();
+                MsiFilePath = Directory.EnumerateFiles(bootstrapperBuildDir, msiPattern, SearchOption.TopDirectoryOnly).Single();
             }
             catch
             {
-                MessageBox.Show($"Could not find MSI file in build dir: {buildPath}" + "\nPlease run the build script first!");
+                MessageBox.Show($"Could not find MSI file in build dir: {bootstrapperBuildDir}" + "\nPlease run the build script first!");
                 Environment.Exit(1);
             }
 
-            var packagesDir = PathSafe.Combine(testPath, @"packages");
+            var packagesDir = PathSafe.Combine(repoRoot, @"packages");
             PrinterHelperPath = PathSafe.Combine(packagesDir, @"PrinterHelper\lib\PrinterHelper.exe");
-            var architectInstaller = PathSafe.Combine(packagesDir, "PDFArchitect.Installer", "tools");
+            var architectInstallerDir = PathSafe.Combine(packagesDir, "PDFArchitect.Installer", "tools");
             // Takes the first exe anywhere below the tools folder; throws if there is none.
-            ArchitectInstallerPath = Directory.EnumerateFiles(architectInstaller, "*.exe", SearchOption.AllDirectories).First();
+            ArchitectInstallerPath = Directory.EnumerateFiles(architectInstallerDir, "*.exe", SearchOption.AllDirectories).First();
 
-            LicenseMarkdownFile = PathSafe.Combine(buildPath, "license.md");
+            LicenseMarkdownFile = PathSafe.Combine(bootstrapperBuildDir, "license.md");
         }
 
         public string ArchitectInstallerPath { get; }

@@ -25,8 +25,8 @@ namespace taldario.PDFCreator.Setup.GUI
             {
                 string subKey =  $@"SOFTWARE\taldario\{_editionProperties.InstallFolderName}\Program";
                 using var programKey = Registry.LocalMachine.OpenSubKey(subKey);
-                var regKey = programKey?.GetValue("ApplicationPath")?.ToString();
-                return string.IsNullOrEmpty(regKey) ? PathSafe.Combine(Environment.GetEnvironmentVariable("PROGRAMFILES"), _editionProperties.InstallFolderName) : regKey;
+                var installedDir = programKey?.GetValue("ApplicationPath")?.ToString();
+                return string.IsNullOrEmpty(installedDir) ? PathSafe.Combine(Environment.GetEnvironmentVariable("PROGRAMFILES"), _editionProperties.InstallFolderName) : installedDir;
             }
             catch (Exception)
             {

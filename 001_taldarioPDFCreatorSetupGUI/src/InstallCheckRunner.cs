@@ -23,7 +23,7 @@ namespace taldario.PDFCreator.Setup.GUI
         private readonly IMachineInfoHelper _machineInfoHelper;
         private readonly IRegistry _registry;
         private readonly IInstallCheck _installCheck;
-        private Version _alreadyInstalledpdfArchitectVersion;
+        private Version _alreadyInstalledPdfArchitectVersion;
         private DateTime _startTime;
 
         public InstallCheckRunner(ISetupStatusProvider setupStatusProvider, IEditionProperties editionProperties, IPDFCreatorVersionHelper versionHelper,
@@ -45,7 +45,7 @@ namespace taldario.PDFCreator.Setup.GUI
         public void InitializeInstallCheckData()
         {
             _startTime = DateTime.Now;
-            _alreadyInstalledpdfArchitectVersion = _machineInfoHelper.GetInstalledPdfArchitectVersion();
+            _alreadyInstalledPdfArchitectVersion = _machineInfoHelper.GetInstalledPdfArchitectVersion();
         }
 
         public void Run(UserInput userInput)
@@ -62,26 +62,26 @@ namespace taldario.PDFCreator.Setup.GUI
                 var languageIsoCode = userInput.LanguageIso2LetterCode;
                 var isUpdate = setupStatus.IsUpdate;
                 var hasPdfArchitect = userInput.PdfArchitectIsSelected;
-                var hasPc7 = false;
+                var serverInstallation = false;
                 var hasAdvancedSetupSettings = userInput.UserOpenedAdvancedSettings;
                 var exitStatus = GetExitStatus(setupStatus);
                 var exitReason = GetExitReason(setupStatus);
-                var setupTotalProgressValue = (int)_setupStatusProvider.Status.CurrentStep;
+                var lastPageId = (int)_setupStatusProvider.Status.CurrentStep;
                 // Whole seconds since InitializeInstallCheckData, truncated: 95.8 s becomes 95.
                 var setupDuration = ((int)(DateTime.Now - _startTime).TotalSeconds);
-                var dotNetFrameworkVersion = 3;
+                var setupProgramId = 3;
                 var setupComponents = GetSetupComponents(userInput);
                 var campaign = _editionProperties.Campaign;
 
                 var properties = new InstallCheckProperties(
                     _editionProperties.InstallCheckProductID, _versionHelper.GetApplicationVersion(),
                     languageIsoCode,
-                    string.Empty, isUpdate, hasPdfArchitect, userInput.PdfArchitectSecondChanceSelection, hasPc7, hasAdvancedSetupSettings, setupTotalProgressValue, dotNetFrameworkVersion, string.Empty);
+                    string.Empty, isUpdate, hasPdfArchitect, userInput.PdfArchitectSecondChanceSelection, serverInstallation, hasAdvancedSetupSettings, lastPageId, setupProgramId, string.Empty);
 
                 // The builder reads the machine facts and counts an installed PDF Architect as latest
                 // when its major version is at least the bundled one.
                 var runtimeProperties = new SetupRuntimePropertiesBuilder(_machineInfoHelper, new Kernel32(), new TerminalServerDetection(), ArchitectureHelperSingleton.Instance)
-                    .BuildSetupRuntimeProperties(_alreadyInstalledpdfArchitectVersion, userInput.ProxySettings, userInput.SetupMode, setupComponents);
+                    .BuildSetupRuntimeProperties(_alreadyInstalledPdfArchitectVersion, userInput.ProxySettings, userInput.SetupMode, setupComponents);
 
                 var result = _installCheck.RunInstallCheck(properties, runtimeProperties, campaign, exitStatus, exitReason, TimeSpan.FromSeconds(setupDuration));
 

@@ -163,8 +163,8 @@ namespace taldario.PDFCreator.Setup.GUI
                     try
                     {
                         // The major version comes from the bundled architect_setup.exe beside the setup.
-                        var fi = FileVersionInfo.GetVersionInfo(_runtimeFileLocationProvider.ArchitectInstallerPath);
-                        _pdfArchitectMajorVersion = fi.ProductMajorPart;
+                        var versionInfo = FileVersionInfo.GetVersionInfo(_runtimeFileLocationProvider.ArchitectInstallerPath);
+                        _pdfArchitectMajorVersion = versionInfo.ProductMajorPart;
                     }
                     catch (Exception ex)
                     {

@@ -66,17 +66,16 @@ namespace taldario.PDFCreator.Setup.GUI
 
                 var pdfArchitectWasInstalled = userInput.PdfArchitectIsSelected;
                 // Always reported as false here.
-                var uninstalledOtherVersion = false;
+                var serverInstallation = false;
                 var advancedSettingsClicked = userInput.UserOpenedAdvancedSettings;
-                var currentStep = (int)_setupStatusProvider.Status.CurrentStep;
-                // Reported total step count; currentStep shows how far the workflow got out of
-                // these.
-                var numberOfSteps = 3;
+                var lastPageId = (int)_setupStatusProvider.Status.CurrentStep;
+                // The setup program id that the report gives.
+                var setupProgramId = 3;
 
                 var installCheckProperties = new InstallCheckProperties(_editionProperties.InstallCheckProductID,
                     _versionHelper.GetApplicationVersion(),
                     language, string.Empty, isUpdate, pdfArchitectWasInstalled, userInput.PdfArchitectSecondChanceSelection,
-                    uninstalledOtherVersion, advancedSettingsClicked, currentStep, numberOfSteps, _installProperties.InstallId);
+                    serverInstallation, advancedSettingsClicked, lastPageId, setupProgramId, _installProperties.InstallId);
 
                 var components = GetSetupComponents(userInput);
                 var installStatus = GetExitStatus(status);

@@ -25,11 +25,11 @@ namespace taldario.PDFCreator.Setup.GUI.Helper
         {
             string domain = null;
             var userName = fullUserName;
-            var separator = fullUserName.IndexOf('\\');
-            if (separator >= 0)
+            var separatorIndex = fullUserName.IndexOf('\\');
+            if (separatorIndex >= 0)
             {
-                domain = fullUserName.Substring(0, separator);
-                userName = fullUserName.Substring(separator + 1);
+                domain = fullUserName.Substring(0, separatorIndex);
+                userName = fullUserName.Substring(separatorIndex + 1);
             }
 
             if (!LogonUser(userName, domain, password, Logon32LogonService, Logon32ProviderDefault, out var token))

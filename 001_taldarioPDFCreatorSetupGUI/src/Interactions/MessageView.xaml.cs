@@ -30,14 +30,14 @@ public partial class MessageView
             return null;
 
         for (var i = 0; i < count; i++)
-            if (VisualTreeHelper.GetChild(parent, i) is UIElement el)
+            if (VisualTreeHelper.GetChild(parent, i) is UIElement element)
             {
-                if (el.Uid == uid)
-                    return el;
+                if (element.Uid == uid)
+                    return element;
 
-                el = FindUid(el, uid);
-                if (el != null)
-                    return el;
+                element = FindUid(element, uid);
+                if (element != null)
+                    return element;
             }
 
         return null;
@@ -47,9 +47,9 @@ public partial class MessageView
     {
         // Focus goes to the left button once the button control has loaded, so keyboard input
         // reaches it without a click.
-        var elt = FindUid(ButtonControl.ControlContent, "LeftButton");
+        var leftButton = FindUid(ButtonControl.ControlContent, "LeftButton");
 
-        FocusManager.SetFocusedElement(this, elt);
-        Keyboard.Focus(elt);
+        FocusManager.SetFocusedElement(this, leftButton);
+        Keyboard.Focus(leftButton);
     }
 }

@@ -11,7 +11,7 @@ public class MessageViewModel : OverlayViewModelBase<MessageInteraction, Message
 {
     public MessageViewModel(ITranslationUpdater translationUpdater) : base(translationUpdater)
     {
-        LeftButtonCommand = new DelegateCommand(ButtonLeftExecute);
+        LeftButtonCommand = new DelegateCommand(LeftButtonExecute);
         MiddleButtonCommand = new DelegateCommand(MiddleButtonExecute, MiddleButtonCanExecute);
         RightButtonCommand = new DelegateCommand(RightButtonExecute, RightButtonCanExecute);
         CancelCommand = new DelegateCommand(CancelButtonExecute);
@@ -53,7 +53,7 @@ public class MessageViewModel : OverlayViewModelBase<MessageInteraction, Message
     /// <summary>
     /// The left button always gives the affirmative response of the button set.
     /// </summary>
-    private void ButtonLeftExecute(object obj)
+    private void LeftButtonExecute(object obj)
     {
         switch (Interaction.Buttons)
         {

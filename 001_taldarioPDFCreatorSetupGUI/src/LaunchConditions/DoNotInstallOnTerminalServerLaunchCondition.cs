@@ -47,12 +47,12 @@ namespace taldario.PDFCreator.Setup.GUI.LaunchConditions
         private void NotifyUser()
         {
             var message = Translation.TerminalServerIsRequired + "\n\n" + Translation.LikeToLearnMoreAboutPDFCreatorTs;
-            var notifyUser = new MessageInteraction(message, MessageOptions.YesNo,
+            var interaction = new MessageInteraction(message, MessageOptions.YesNo,
                 MessageIcon.Error);
-            _interactionInvoker.Invoke(notifyUser);
+            _interactionInvoker.Invoke(interaction);
 
             // The info page opens only on Yes; any other response just ends with the exit reason.
-            if (notifyUser.Response == MessageResponse.Yes)
+            if (interaction.Response == MessageResponse.Yes)
             {
                 _urlOpenCommand.Execute("https://go.vendor.example/pdfcreator/setup/terminal-server-info");
             }

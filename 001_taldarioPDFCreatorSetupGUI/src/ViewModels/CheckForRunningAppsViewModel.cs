@@ -24,14 +24,14 @@ namespace taldario.PDFCreator.Setup.GUI.ViewModels
         private readonly Logger _logger = LogManager.GetCurrentClassLogger();
 
         public CheckForRunningAppsViewModel(ITranslationUpdater translationUpdater,
-            IMutexHelper mutexHelper, IPDFCreatorStandbyHelper pdfPDFCreatorStandbyHelper) : base(translationUpdater)
+            IMutexHelper mutexHelper, IPDFCreatorStandbyHelper pdfCreatorStandbyHelper) : base(translationUpdater)
         {
             _mutexHelper = mutexHelper;
 
             // Copied once, so the set of programs checked is fixed for the lifetime of this view
             // model.
             _mutexList = MutexNames.KnownProgramMutex.ToList();
-            _pdfCreatorStandbyHelper = pdfPDFCreatorStandbyHelper;
+            _pdfCreatorStandbyHelper = pdfCreatorStandbyHelper;
         }
 
         /// <summary>

@@ -64,7 +64,7 @@ namespace taldario.PDFCreator.Setup.GUI.ViewModels
 
         public bool IsUpdate => _setupStatusProvider.Status.IsUpdate;
 
-        private readonly TaskCompletionSource<object> TaskCompletionSource = new TaskCompletionSource<object>();
+        private readonly TaskCompletionSource<object> _taskCompletionSource = new TaskCompletionSource<object>();
 
         private readonly Lock _commandLock = new Lock();
 
@@ -262,7 +262,7 @@ namespace taldario.PDFCreator.Setup.GUI.ViewModels
                     return; // Don't install => don't continue installation
             }
 
-            TaskCompletionSource.SetResult(null);
+            _taskCompletionSource.SetResult(null);
         }
 
         private async Task<bool> QueryInstallPdfCreator()
@@ -390,7 +390,7 @@ namespace taldario.PDFCreator.Setup.GUI.ViewModels
 
             Init();
 
-            return TaskCompletionSource.Task;
+            return _taskCompletionSource.Task;
         }
 
         public bool IsStepRequired(UserInput userInput)
@@ -440,17 +440,17 @@ namespace taldario.PDFCreator.Setup.GUI.ViewModels
 
         public async Task StartView_OnLoaded()
         {
-            var cancellationToken = new CancellationTokenSource();
+            var cancellationTokenSource = new CancellationTokenSource();
 #pragma warning disable CS4014
             // We use a second task in the background from whom we don't need any results
             Task.Run(async () =>
             {
-                await TaskCompletionSource.Task;
-                cancellationToken.Cancel();
+                await _taskCompletionSource.Task;
+                cancellationTokenSource.Cancel();
             });
 #pragma warning restore CS4014
 
-            if (await _updateManager.CheckAndMaybeInstallUpdate(cancellationToken.Token))
+            if (await _updateManager.CheckAndMaybeInstallUpdate(cancellationTokenSource.Token))
             {
                 Logger.Debug("Update was launched");
                 _environment.Exit(0);

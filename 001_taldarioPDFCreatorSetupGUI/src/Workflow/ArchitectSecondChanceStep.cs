@@ -3,7 +3,7 @@ using taldario.PDFCreator.Setup.GUI.Views;
 
 namespace taldario.PDFCreator.Setup.GUI.Workflow
 {
-    public class ArchitectSecondChanceStep : WorklflowStepBase<ArchitectSecondChanceViewModel, ArchitectSecondChanceView>
+    public class ArchitectSecondChanceStep : WorkflowStepBase<ArchitectSecondChanceViewModel, ArchitectSecondChanceView>
     {
         public ArchitectSecondChanceStep(ArchitectSecondChanceViewModel viewModel, ArchitectSecondChanceView userControl) : base(viewModel, userControl, WorkflowStep.ArchitectSecondChanceStep)
         {
@@ -14,7 +14,7 @@ namespace taldario.PDFCreator.Setup.GUI.Workflow
     /// ArchitectBusinessStep reuses the ArchitectSecondChanceStep id, with its own view and view
     /// model.
     /// </summary>
-    public class ArchitectBusinessStep : WorklflowStepBase<ArchitectBusinessViewModel, ArchitectBusinessView>
+    public class ArchitectBusinessStep : WorkflowStepBase<ArchitectBusinessViewModel, ArchitectBusinessView>
     {
         public ArchitectBusinessStep(ArchitectBusinessViewModel viewModel, ArchitectBusinessView userControl) : base(viewModel, userControl, WorkflowStep.ArchitectSecondChanceStep)
         {

@@ -6,7 +6,7 @@ namespace taldario.PDFCreator.Setup.GUI.Workflow
     /// <summary>
     /// Registered under the CheckMsiStep id, not an id named after this class.
     /// </summary>
-    public class CheckForRunningAppsStep : WorklflowStepBase<CheckForRunningAppsViewModel, CheckRunningAppsView>
+    public class CheckForRunningAppsStep : WorkflowStepBase<CheckForRunningAppsViewModel, CheckRunningAppsView>
     {
         public CheckForRunningAppsStep(CheckForRunningAppsViewModel viewModel, CheckRunningAppsView userControl) : base(viewModel, userControl,
             WorkflowStep.CheckMsiStep)

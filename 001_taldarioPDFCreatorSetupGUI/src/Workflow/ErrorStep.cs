@@ -9,7 +9,7 @@ namespace taldario.PDFCreator.Setup.GUI.Workflow
     /// Keeps the concrete ErrorViewModel so ShowError can be called without casting the base's
     /// ViewModel.
     /// </summary>
-    public class ErrorStep : WorklflowStepBase<ErrorViewModel, ErrorView>, IErrorStep
+    public class ErrorStep : WorkflowStepBase<ErrorViewModel, ErrorView>, IErrorStep
     {
         private readonly ErrorViewModel _viewModel;
 

@@ -3,7 +3,7 @@ using taldario.PDFCreator.Setup.GUI.Views;
 
 namespace taldario.PDFCreator.Setup.GUI.Workflow
 {
-    public class FinalStep : WorklflowStepBase<FinalViewModel, FinalView>
+    public class FinalStep : WorkflowStepBase<FinalViewModel, FinalView>
     {
         public FinalStep(FinalViewModel viewModel, FinalView userControl) : base(viewModel, userControl, WorkflowStep.FinalStep)
         {
@@ -14,7 +14,7 @@ namespace taldario.PDFCreator.Setup.GUI.Workflow
     /// FreeFinalStep shares FinalView and the FinalStep id with FinalStep, differing only in the
     /// view model.
     /// </summary>
-    public class FreeFinalStep : WorklflowStepBase<FreeFinalViewModel, FinalView>
+    public class FreeFinalStep : WorkflowStepBase<FreeFinalViewModel, FinalView>
     {
         public FreeFinalStep(FreeFinalViewModel viewModel, FinalView userControl) : base(viewModel, userControl, WorkflowStep.FinalStep)
         {

@@ -6,7 +6,7 @@ namespace taldario.PDFCreator.Setup.GUI.Workflow
     /// <summary>
     /// Binds OfflineActivationViewModel to its view under the OfflineActivationStep id.
     /// </summary>
-    public class OfflineActivationStep : WorklflowStepBase<OfflineActivationViewModel, OfflineActivationView>
+    public class OfflineActivationStep : WorkflowStepBase<OfflineActivationViewModel, OfflineActivationView>
     {
         public OfflineActivationStep(OfflineActivationViewModel viewModel, OfflineActivationView userControl) : base(viewModel, userControl,
             WorkflowStep.OfflineActivationStep)

@@ -7,14 +7,14 @@ namespace taldario.PDFCreator.Setup.GUI.Workflow
     /// Both progress variants use ProgressView and the ProgressStep id; ProgressAdOfferStep only
     /// swaps in ProgressAdOfferViewModel.
     /// </summary>
-    public class ProgressStep : WorklflowStepBase<ProgressViewModel, ProgressView>
+    public class ProgressStep : WorkflowStepBase<ProgressViewModel, ProgressView>
     {
         public ProgressStep(ProgressViewModel viewModel, ProgressView userControl) : base(viewModel, userControl, WorkflowStep.ProgressStep)
         {
         }
     }
 
-    public class ProgressAdOfferStep : WorklflowStepBase<ProgressAdOfferViewModel, ProgressView>
+    public class ProgressAdOfferStep : WorkflowStepBase<ProgressAdOfferViewModel, ProgressView>
     {
         public ProgressAdOfferStep(ProgressAdOfferViewModel viewModel, ProgressView userControl) : base(viewModel, userControl, WorkflowStep.ProgressStep)
         {

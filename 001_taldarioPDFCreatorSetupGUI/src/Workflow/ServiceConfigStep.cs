@@ -7,7 +7,7 @@ namespace taldario.PDFCreator.Setup.GUI.Workflow
     /// The server and terminal server variants share ServiceConfigView and the ServiceConfigStep
     /// id; they differ only in the view model.
     /// </summary>
-    public class ServiceConfigStepServer : WorklflowStepBase<ServiceConfigViewModelServer, ServiceConfigView>
+    public class ServiceConfigStepServer : WorkflowStepBase<ServiceConfigViewModelServer, ServiceConfigView>
     {
         public ServiceConfigStepServer(ServiceConfigViewModelServer viewModel, ServiceConfigView userControl) : base(viewModel, userControl,
             WorkflowStep.ServiceConfigStep)
@@ -15,7 +15,7 @@ namespace taldario.PDFCreator.Setup.GUI.Workflow
         }
     }
 
-    public class ServiceConfigStepTerminalServer : WorklflowStepBase<ServiceConfigViewModelTerminalServer, ServiceConfigView>
+    public class ServiceConfigStepTerminalServer : WorkflowStepBase<ServiceConfigViewModelTerminalServer, ServiceConfigView>
     {
         public ServiceConfigStepTerminalServer(ServiceConfigViewModelTerminalServer viewModel, ServiceConfigView userControl) : base(viewModel,
             userControl, WorkflowStep.ServiceConfigStep)

@@ -7,14 +7,14 @@ namespace taldario.PDFCreator.Setup.GUI.Workflow
     /// The Creator and server start steps share StartView and the StartStep id; only the view model
     /// differs.
     /// </summary>
-    public class StartStep : WorklflowStepBase<StartViewModelCreator, StartView>
+    public class StartStep : WorkflowStepBase<StartViewModelCreator, StartView>
     {
         public StartStep(StartViewModelCreator viewModel, StartView userControl) : base(viewModel, userControl, WorkflowStep.StartStep)
         {
         }
     }
 
-    public class StartStepServer : WorklflowStepBase<StartViewModelServer, StartView>
+    public class StartStepServer : WorkflowStepBase<StartViewModelServer, StartView>
     {
         public StartStepServer(StartViewModelServer viewModel, StartView userControl) : base(viewModel, userControl, WorkflowStep.StartStep)
         {

@@ -25,9 +25,9 @@ namespace taldario.PDFCreator.Setup.GUI.DesignTime
 {
     // main
 
-    internal class DesignTimeMainWidowViewModel : MainWindowViewModel
+    internal class DesignTimeMainWindowViewModel : MainWindowViewModel
     {
-        public DesignTimeMainWidowViewModel() : base(new DesignTimeTranslationUpdater(),
+        public DesignTimeMainWindowViewModel() : base(new DesignTimeTranslationUpdater(),
             new DesignTimePDFCreatorVersionHelper(), new List<IWorkflowStep>(), new InteractionRequest(), new DesignTimeSetupStatusProvider(), null, new ProfessionalEditionProperties())
         {
         }

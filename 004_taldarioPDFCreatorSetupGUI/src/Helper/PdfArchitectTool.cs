@@ -255,16 +255,16 @@ namespace taldario.PDFCreator.Setup.GUI.Helper
 
         private string TryFindInstallationPath(string msiDisplayName, string applicationExeName)
         {
-            var uninstallKey = @"SOFTWARE\Microsoft\Windows\CurrentVersion\Uninstall";
+            var subKey = @"SOFTWARE\Microsoft\Windows\CurrentVersion\Uninstall";
 
-            var reg64 = RegistryKey.OpenBaseKey(RegistryHive.LocalMachine, RegistryView.Default);
-            using (var subKey = reg64.OpenSubKey(uninstallKey))
+            var localMachine = RegistryKey.OpenBaseKey(RegistryHive.LocalMachine, RegistryView.Default);
+            using (var uninstallKey = localMachine.OpenSubKey(subKey))
             {
-                foreach (var subkeyName in subKey.GetSubKeyNames())
+                foreach (var subkeyName in uninstallKey.GetSubKeyNames())
                 {
                     try
                     {
-                        using (var productKey = subKey.OpenSubKey(subkeyName))
+                        using (var productKey = uninstallKey.OpenSubKey(subkeyName))
                         {
                             if (productKey?.GetValue(@"DisplayName") == null)
                             {

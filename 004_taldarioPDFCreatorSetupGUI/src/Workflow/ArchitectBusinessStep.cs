@@ -7,7 +7,7 @@ namespace taldario.PDFCreator.Setup.GUI.Workflow
     /// Registers under the ArchitectSecondChanceStep id, the same id that ArchitectSecondChanceStep
     /// uses.
     /// </summary>
-    public class ArchitectBusinessStep : WorklflowStepBase<ArchitectBusinessViewModel, ArchitectBusinessView>
+    public class ArchitectBusinessStep : WorkflowStepBase<ArchitectBusinessViewModel, ArchitectBusinessView>
     {
         public ArchitectBusinessStep(ArchitectBusinessViewModel viewModel, ArchitectBusinessView userControl) : base(viewModel, userControl, WorkflowStep.ArchitectSecondChanceStep)
         {

@@ -6,7 +6,7 @@ namespace taldario.PDFCreator.Setup.GUI.Workflow
     /// <summary>
     /// Second PDF Architect offer screen, under WorkflowStep.ArchitectSecondChanceStep.
     /// </summary>
-    public class ArchitectSecondChanceStep : WorklflowStepBase<ArchitectSecondChanceViewModel, ArchitectSecondChanceView>
+    public class ArchitectSecondChanceStep : WorkflowStepBase<ArchitectSecondChanceViewModel, ArchitectSecondChanceView>
     {
         public ArchitectSecondChanceStep(ArchitectSecondChanceViewModel viewModel, ArchitectSecondChanceView userControl) : base(viewModel, userControl, WorkflowStep.ArchitectSecondChanceStep)
         {

@@ -8,7 +8,7 @@ namespace taldario.PDFCreator.Setup.GUI.Workflow
     /// <summary>
     /// Error screen that also exposes ShowError, so the workflow can hand it an exception.
     /// </summary>
-    public class ErrorStep : WorklflowStepBase<ErrorViewModel, ErrorView>, IErrorStep
+    public class ErrorStep : WorkflowStepBase<ErrorViewModel, ErrorView>, IErrorStep
     {
         private readonly ErrorViewModel _viewModel;
 

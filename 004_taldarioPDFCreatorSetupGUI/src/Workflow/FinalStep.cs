@@ -6,7 +6,7 @@ namespace taldario.PDFCreator.Setup.GUI.Workflow
     /// <summary>
     /// Finish screen under WorkflowStep.FinalStep.
     /// </summary>
-    public class FinalStep : WorklflowStepBase<FinalViewModel, FinalView>
+    public class FinalStep : WorkflowStepBase<FinalViewModel, FinalView>
     {
         public FinalStep(FinalViewModel viewModel, FinalView userControl) : base(viewModel, userControl, WorkflowStep.FinalStep)
         {

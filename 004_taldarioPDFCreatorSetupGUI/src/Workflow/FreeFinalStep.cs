@@ -6,7 +6,7 @@ namespace taldario.PDFCreator.Setup.GUI.Workflow
     /// <summary>
     /// FreeFinalViewModel variant that reuses FinalView and the FinalStep id.
     /// </summary>
-    public class FreeFinalStep : WorklflowStepBase<FreeFinalViewModel, FinalView>
+    public class FreeFinalStep : WorkflowStepBase<FreeFinalViewModel, FinalView>
     {
         public FreeFinalStep(FreeFinalViewModel viewModel, FinalView userControl) : base(viewModel, userControl, WorkflowStep.FinalStep)
         {

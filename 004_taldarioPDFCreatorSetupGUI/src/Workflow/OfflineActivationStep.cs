@@ -6,7 +6,7 @@ namespace taldario.PDFCreator.Setup.GUI.Workflow
     /// <summary>
     /// Binds the offline activation view model and view under WorkflowStep.OfflineActivationStep.
     /// </summary>
-    public class OfflineActivationStep : WorklflowStepBase<OfflineActivationViewModel, OfflineActivationView>
+    public class OfflineActivationStep : WorkflowStepBase<OfflineActivationViewModel, OfflineActivationView>
     {
         public OfflineActivationStep(OfflineActivationViewModel viewModel, OfflineActivationView userControl) : base(viewModel, userControl, WorkflowStep.OfflineActivationStep)
         {

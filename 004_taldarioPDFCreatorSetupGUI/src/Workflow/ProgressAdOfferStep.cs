@@ -6,7 +6,7 @@ namespace taldario.PDFCreator.Setup.GUI.Workflow
     /// <summary>
     /// Progress screen variant that reuses ProgressView and the ProgressStep id.
     /// </summary>
-    public class ProgressAdOfferStep : WorklflowStepBase<ProgressAdOfferViewModel, ProgressView>
+    public class ProgressAdOfferStep : WorkflowStepBase<ProgressAdOfferViewModel, ProgressView>
     {
         public ProgressAdOfferStep(ProgressAdOfferViewModel viewModel, ProgressView userControl) : base(viewModel, userControl, WorkflowStep.ProgressStep)
         {

@@ -6,7 +6,7 @@ namespace taldario.PDFCreator.Setup.GUI.Workflow
     /// <summary>
     /// Plain progress screen under WorkflowStep.ProgressStep.
     /// </summary>
-    public class ProgressStep : WorklflowStepBase<ProgressViewModel, ProgressView>
+    public class ProgressStep : WorkflowStepBase<ProgressViewModel, ProgressView>
     {
         public ProgressStep(ProgressViewModel viewModel, ProgressView userControl) : base(viewModel, userControl, WorkflowStep.ProgressStep)
         {

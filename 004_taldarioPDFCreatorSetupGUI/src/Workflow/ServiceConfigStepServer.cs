@@ -7,7 +7,7 @@ namespace taldario.PDFCreator.Setup.GUI.Workflow
     /// Server variant; it shares ServiceConfigView and the ServiceConfigStep id with the terminal
     /// server variant.
     /// </summary>
-    public class ServiceConfigStepServer : WorklflowStepBase<ServiceConfigViewModelServer, ServiceConfigView>
+    public class ServiceConfigStepServer : WorkflowStepBase<ServiceConfigViewModelServer, ServiceConfigView>
     {
         public ServiceConfigStepServer(ServiceConfigViewModelServer viewModel, ServiceConfigView userControl) : base(viewModel, userControl, WorkflowStep.ServiceConfigStep)
         {

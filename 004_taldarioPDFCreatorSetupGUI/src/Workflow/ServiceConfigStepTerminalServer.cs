@@ -7,7 +7,7 @@ namespace taldario.PDFCreator.Setup.GUI.Workflow
     /// Terminal server variant; it has the same view and step id as ServiceConfigStepServer, with a
     /// different view model.
     /// </summary>
-    public class ServiceConfigStepTerminalServer : WorklflowStepBase<ServiceConfigViewModelTerminalServer, ServiceConfigView>
+    public class ServiceConfigStepTerminalServer : WorkflowStepBase<ServiceConfigViewModelTerminalServer, ServiceConfigView>
     {
         public ServiceConfigStepTerminalServer(ServiceConfigViewModelTerminalServer viewModel, ServiceConfigView userControl) : base(viewModel, userControl, WorkflowStep.ServiceConfigStep)
         {

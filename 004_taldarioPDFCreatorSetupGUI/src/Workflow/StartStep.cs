@@ -6,7 +6,7 @@ namespace taldario.PDFCreator.Setup.GUI.Workflow
     /// <summary>
     /// Binds StartViewModel to StartView under WorkflowStep.StartStep.
     /// </summary>
-    public class StartStep : WorklflowStepBase<StartViewModel, StartView>
+    public class StartStep : WorkflowStepBase<StartViewModel, StartView>
     {
         public StartStep(StartViewModel viewModel, StartView userControl) : base(viewModel, userControl, WorkflowStep.StartStep)
         {

@@ -83,8 +83,8 @@ namespace taldario.PDFCreator.Setup.Shared.Helper
 
             _logger.Log("Start", callerName);
 
-            var isUpgeadingString = installCheckProperties.Update ? "true" : "false";
-            _logger.Log($"IsUpgrading:{isUpgeadingString}", callerName);
+            var isUpgradingString = installCheckProperties.Update ? "true" : "false";
+            _logger.Log($"IsUpgrading:{isUpgradingString}", callerName);
 
             _logger.Log("ProxyName: " + setupRuntimeProperties.ProxyName, callerName);
             _logger.Log("ProxyUsername: " + setupRuntimeProperties.ProxyUsername, callerName);

@@ -171,9 +171,9 @@ public class PrinterHelper : IPrinterHelper
 
             var printers = GetPdfCreatorPrinters();
             _logger.Log($@"Found {printers.Count} printers.", actionName);
-            foreach (var s in printers)
+            foreach (var printer in printers)
             {
-                _logger.Log(s, actionName);
+                _logger.Log(printer, actionName);
             }
 
             var portApplication = Path.Combine(installDir, applicationExecutable);
@@ -240,8 +240,8 @@ public class PrinterHelper : IPrinterHelper
     {
         var properties = new SessionPropertiesWrapper(sessionWrapper);
         var printerHelperExe = Path.Combine(properties.InstallDir, "PrinterHelper.exe");
-        var customAction = new ProcessExecutor();
-        return customAction.ExecuteProcess(printerHelperExe, "UninstallPrinter", "UninstallPrinter");
+        var processExecutor = new ProcessExecutor();
+        return processExecutor.ExecuteProcess(printerHelperExe, "UninstallPrinter", "UninstallPrinter");
     }
 
     /// <summary>

@@ -78,21 +78,21 @@ public class SessionPropertiesWrapper
         if (!System.Version.TryParse(PdfcreatorProductVersion, out var version))
             version = new System.Version(0, 0, 0, 0);
 
-        var silent = false;
-        var setMinimal = false;
+        var pdfArchitectInSetupInstalled = false;
+        var serverInstallation = false;
 
         var pdfArchitectSecondChance = PdfArchitectSecondChance.Undefined;
-        var useOtherVersionInstalled = false;
-        var testMinorVersion = 0;
-        // Fixed values: not silent, minimal setup off, second chance undefined, two runs needed,
-        // no common app data folder.
-        const int runInstallsNeeded = 2;
-        const string appDataCommonFolder= null;
+        var expertMode = false;
+        var lastPageId = 0;
+        // Fixed values: PDF Architect not installed by the setup, second chance undefined, no server
+        // installation, no expert mode, last page 0, setup program id 2, no install id.
+        const int setupProgramId = 2;
+        const string installId= null;
 
         return new InstallCheckProperties(productId, version, LanguageIso2LetterCode, WixsharpRuntimeData,
-            Update, silent,
-            pdfArchitectSecondChance, setMinimal, useOtherVersionInstalled, testMinorVersion, runInstallsNeeded,
-            appDataCommonFolder);
+            Update, pdfArchitectInSetupInstalled,
+            pdfArchitectSecondChance, serverInstallation, expertMode, lastPageId, setupProgramId,
+            installId);
     }
 
     public SetupMode IsUiLoaded()

@@ -6,13 +6,13 @@ namespace taldario.PDFCreator.Setup.GUI.Workflow
     /// <summary>
     /// Pairs a view model with its view and forwards all step decisions and work to the view model.
     /// </summary>
-    public abstract class WorklflowStepBase<T1, T2> : IWorkflowStep where T1 : IWorkflowViewModel where T2 : UserControl
+    public abstract class WorkflowStepBase<TViewModel, TView> : IWorkflowStep where TViewModel : IWorkflowViewModel where TView : UserControl
     {
         public WorkflowStep StepId { get; }
         public IWorkflowViewModel ViewModel { get; }
         public UserControl WindowContent { get; }
 
-        protected WorklflowStepBase(T1 viewModel, T2 userControl, WorkflowStep stepId)
+        protected WorkflowStepBase(TViewModel viewModel, TView userControl, WorkflowStep stepId)
         {
             ViewModel = viewModel;
             WindowContent = userControl;

@@ -8,7 +8,7 @@ namespace taldario.PDFCreator.Setup.GUI.Workflow
     /// Pairs a view model with its view and makes the view model the view's DataContext, so XAML
     /// bindings resolve against it.
     /// </summary>
-    public abstract class WorklflowStepBase<T1, T2> : IWorkflowStep where T1 : IWorkflowViewModel where T2 : UserControl
+    public abstract class WorkflowStepBase<TViewModel, TView> : IWorkflowStep where TViewModel : IWorkflowViewModel where TView : UserControl
     {
         private readonly IWorkflowViewModel _viewModel;
 
@@ -16,7 +16,7 @@ namespace taldario.PDFCreator.Setup.GUI.Workflow
 
         public UserControl WindowContent { get; }
 
-        protected WorklflowStepBase(T1 viewModel, T2 userControl, WorkflowStep stepId)
+        protected WorkflowStepBase(TViewModel viewModel, TView userControl, WorkflowStep stepId)
         {
             _viewModel = viewModel;
             WindowContent = userControl;

@@ -7,13 +7,13 @@ using System.Collections.Generic;
 
 namespace taldario.PDFCreator.Setup.GUI.DesignTime
 {
-    internal class DesignTimeMainWidowViewModel : MainWindowViewModel
+    internal class DesignTimeMainWindowViewModel : MainWindowViewModel
     {
         /// <summary>
         /// Starts with no workflow steps. The null argument must be accepted by the base
         /// constructor for the designer to load.
         /// </summary>
-        public DesignTimeMainWidowViewModel() : base(
+        public DesignTimeMainWindowViewModel() : base(
             new DefaultLanguageTranslationUpdater(),new DesignTimePDFCreatorVersionHelper() , new List<IWorkflowStep>(), new InteractionRequest(),
              new DesignTimeSetupStatusProvider(),
             null, new ProfessionalEditionProperties())
