@@ -139,9 +139,7 @@ namespace taldario.PDFCreator.Setup.GUI
         {
             try
             {
-                string msiDisplayName = MsiDisplayName;
-
-                string linkKey = @"SOFTWARE\" + msiDisplayName + @"\Links";
+                string linkKey = @"SOFTWARE\" + MsiDisplayName + @"\Links";
                 EnsureKeyExists(Registry.LocalMachine, linkKey);
                 SetRegValue(linkKey, "cmp", parameters.Campaign);
                 SetRegValue(linkKey, "key1", parameters.Key1);

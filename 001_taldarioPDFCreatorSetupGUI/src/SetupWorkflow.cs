@@ -67,8 +67,7 @@ namespace taldario.PDFCreator.Setup.GUI
 
             // Logs are copied and the report is sent for every outcome, including failed launch
             // conditions.
-            string logFile = _setupRunner.LogFile;
-            _loggingHelper.CopyLogFilesToFolder(userInput, exitReason, logFile);
+            _loggingHelper.CopyLogFilesToFolder(userInput, exitReason, _setupRunner.LogFile);
             _installCheckRunner.Run(userInput);
 
             return exitReason;

@@ -74,8 +74,7 @@ namespace taldario.PDFCreator.Setup.GUI
 
             // Reached whether or not the launch conditions passed, so logs are saved and
             // statistics sent for stopped setups too.
-            var setupLogFile = _setupRunner.LogFile;
-            _loggingHelper.CopyLogFilesToFolder(userInput, exitReason, setupLogFile);
+            _loggingHelper.CopyLogFilesToFolder(userInput, exitReason, _setupRunner.LogFile);
 
             _guiInstallCheckRunner.Run(userInput);
 

@@ -16,7 +16,7 @@ namespace taldario.PDFCreator.Setup.GUI.Converter
             if (targetType == typeof(bool?))
             {
                 var nullableBoolValue = (bool?) value;
-                return nullableBoolValue == null ? (bool?) null : !nullableBoolValue;
+                return nullableBoolValue == null ? null : !nullableBoolValue;
             }
             if (targetType == typeof (bool))
                 return !((bool) value);

@@ -10,8 +10,7 @@ namespace taldario.PDFCreator.Setup.GUI.DesignTime
         /// </summary>
         public List<string> GetPdfCreatorPrinters()
         {
-            var printer = new List<string>();
-            return printer;
+            return new List<string>();
         }
     }
 }

@@ -28,7 +28,6 @@ namespace taldario.PDFCreator.Setup.GUI.DesignTime
 
         public void StartUnelevated(string fileName)
         {
-            return;
         }
 
         public void StartUnelevated(string fileName, string arguments)

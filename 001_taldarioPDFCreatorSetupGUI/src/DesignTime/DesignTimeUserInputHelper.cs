@@ -13,9 +13,7 @@ namespace taldario.PDFCreator.Setup.GUI.DesignTime
         /// </summary>
         public UserInput GenerateDefaultUserInput()
         {
-            var userInput = new UserInput();
-
-            return userInput;
+            return new UserInput();
         }
     }
 }

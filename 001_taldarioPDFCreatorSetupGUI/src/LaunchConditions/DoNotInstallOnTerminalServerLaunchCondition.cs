@@ -38,7 +38,7 @@ namespace taldario.PDFCreator.Setup.GUI.LaunchConditions
             if (isInteractive)
                 NotifyUser();
 
-            Logger.Error($"PDFCreator Terminal Server is required for machines running remote desktop services.");
+            Logger.Error("PDFCreator Terminal Server is required for machines running remote desktop services.");
 
             _setupStatusProvider.Status.ExitReason = ExitReason.TerminalServerEditionIsRequired;
             return ExitReason.TerminalServerEditionIsRequired;

@@ -46,7 +46,7 @@ namespace taldario.PDFCreator.Setup.GUI.ViewModels
         private bool IsOtherAppRunning()
         {
             _logger.Debug("Checking if any setup blocking applications are running");
-            return _mutexList.Any(m => _mutexHelper.ExistsInOtherThread(m.Mutex)); ;
+            return _mutexList.Any(m => _mutexHelper.ExistsInOtherThread(m.Mutex));
         }
 
         public string WarningMessage

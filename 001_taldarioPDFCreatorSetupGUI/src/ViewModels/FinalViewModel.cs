@@ -121,9 +121,7 @@ namespace taldario.PDFCreator.Setup.GUI.ViewModels
             string pdfCreatorVersion = GetNormalizedVersionString();
             string licenseKey = userInput.LicenseKey;
             string edition = _editionProperties.PrioritySupportKey;
-            string uri = $"https://go.vendor.example/priority-support?edition={edition}&version={pdfCreatorVersion}&license_key={licenseKey}";
-
-            return uri;
+            return $"https://go.vendor.example/priority-support?edition={edition}&version={pdfCreatorVersion}&license_key={licenseKey}";
         }
 
         private string GetNormalizedVersionString()
@@ -131,8 +129,7 @@ namespace taldario.PDFCreator.Setup.GUI.ViewModels
             // Turns the display version into a URL token. For example, "1.2.3 (Build 45)" becomes
             // "1.2.3_(Build_45)", then "1.2.3__Build_45_", then "1.2.3_Build_45_". The trim then
             // gives "1.2.3_Build_45".
-            var pdfCreatorVersion = _versionHelper.FormatWithBuildNumber().Replace(" ", "_").Replace("(", "_").Replace(")", "_").Replace("__", "_").Trim('_');
-            return pdfCreatorVersion;
+            return _versionHelper.FormatWithBuildNumber().Replace(" ", "_").Replace("(", "_").Replace(")", "_").Replace("__", "_").Trim('_');
         }
 
         /// <summary>

@@ -66,16 +66,12 @@ namespace taldario.PDFCreator.Setup.GUI.Helper
 
         public bool LatestVersionIsInstalled()
         {
-            var path = DoGetInstallationPath();
-
-            return path != null;
+            return DoGetInstallationPath() != null;
         }
 
         public bool DownloadedFileIsValid(string fileName)
         {
-            var fileInfo = new FileInfo(fileName);
-
-            return fileInfo.Length > 100_000;
+            return new FileInfo(fileName).Length > 100_000;
         }
 
         private string BuildUrl(IReadOnlyDictionary<string, string> webtoolsParameters)
@@ -219,8 +215,7 @@ namespace taldario.PDFCreator.Setup.GUI.Helper
 
         private string GetSubKey()
         {
-            var productName = MsiDisplayName;
-            return @"SOFTWARE\" + productName + @"\Links";
+            return @"SOFTWARE\" + MsiDisplayName + @"\Links";
         }
 
         private void SetPDFArchitectAdditionalRegParams(string pdfArchitectAdditionalRegParams)

@@ -73,7 +73,7 @@ namespace taldario.PDFCreator.Setup.GUI.Installer
         /// </summary>
         private async Task<bool> RunPrinterHelper(string printerHelperExe, string[] args)
         {
-            var task = Task.Run(() =>
+            return await Task.Run(() =>
             {
                 var psi = new ProcessStartInfo(printerHelperExe);
                 var tempLogFile = _path.GetTempFileName();
@@ -99,8 +99,6 @@ namespace taldario.PDFCreator.Setup.GUI.Installer
                 // Any non-zero exit code counts as failure.
                 return proc.ExitCode == 0;
             });
-
-            return await task;
         }
 
         public async Task<bool> AddPrinter(string printerHelperExe, string printerName)
@@ -120,7 +118,7 @@ namespace taldario.PDFCreator.Setup.GUI.Installer
             if (server)
             {
                 Array.Resize(ref args, args.Length + 1);
-                args[args.Length - 1] = ("-server");
+                args[args.Length - 1] = "-server";
             }
 
             return await RunPrinterHelper(printerHelperExe, args);
@@ -136,8 +134,8 @@ namespace taldario.PDFCreator.Setup.GUI.Installer
             if (server)
             {
                 Array.Resize(ref args, args.Length + 2);
-                args[args.Length - 2] = ("-server");
-                args[args.Length - 1] = ("-packageaware");
+                args[args.Length - 2] = "-server";
+                args[args.Length - 1] = "-packageaware";
             }
 
             return await RunPrinterHelper(printerHelperExe, args);

@@ -60,14 +60,12 @@ namespace taldario.PDFCreator.Setup.GUI.Installer
         /// </summary>
         private static string BuildSetupComponentsString(UserInput userInput)
         {
-            var setupComponents = "MAINPROGRAM" +
-                                (userInput.HotFolderIsSelected ? ",HOTFOLDER" : "") +
-                                (userInput.Images2PdfIsSelected ? ",IMAGES2PDF" : "") +
-                                (userInput.DesktopShortcutIsSelected ? ",DESKTOP_SHORTCUT" : "") +
-                                (userInput.HotFolderIsSelected && userInput.DesktopShortcutIsSelected ? ",HOTFOLDER_DESKTOP_SHORTCUT" : "") +
-                                (userInput.Images2PdfIsSelected && userInput.DesktopShortcutIsSelected ? ",IMAGES2PDF_DESKTOP_SHORTCUT" : "");
-
-            return setupComponents;
+            return "MAINPROGRAM" +
+                   (userInput.HotFolderIsSelected ? ",HOTFOLDER" : "") +
+                   (userInput.Images2PdfIsSelected ? ",IMAGES2PDF" : "") +
+                   (userInput.DesktopShortcutIsSelected ? ",DESKTOP_SHORTCUT" : "") +
+                   (userInput.HotFolderIsSelected && userInput.DesktopShortcutIsSelected ? ",HOTFOLDER_DESKTOP_SHORTCUT" : "") +
+                   (userInput.Images2PdfIsSelected && userInput.DesktopShortcutIsSelected ? ",IMAGES2PDF_DESKTOP_SHORTCUT" : "");
         }
     }
 }

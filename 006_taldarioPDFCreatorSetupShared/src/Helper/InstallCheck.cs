@@ -72,14 +72,12 @@ namespace taldario.PDFCreator.Setup.Shared.Helper
                 parameter["beacon_id"] = installCheckProperties.InstallId;
 
             var parameterStrings = parameter.Where(p => !string.IsNullOrWhiteSpace(p.Value)).Select(p => p.Key + "=" + HttpUtility.UrlEncode(p.Value));
-            var statUrl = "https://stats.example/check.php?" + string.Join("&", parameterStrings);
-
-            return statUrl;
+            return "https://stats.example/check.php?" + string.Join("&", parameterStrings);
         }
 
         public InstallCheckResult RunInstallCheck(InstallCheckProperties installCheckProperties, SetupRuntimeProperties setupRuntimeProperties, string campaign, ExitStatus exitStatus, ExitReason exitReason, TimeSpan setupDuration)
         {
-            var callerName = $"{nameof(RunInstallCheck)}";
+            var callerName = nameof(RunInstallCheck);
 
             _logger.Log("Start", callerName);
 

@@ -21,11 +21,10 @@ namespace taldario.PDFCreator.Setup.Shared.Helper
 
         public SetupRuntimeProperties BuildSetupRuntimeProperties(Version alreadyInstalledPdfArchitectVersion, ProxySettings proxySettings, SetupMode setupMode, IList<string> features)
         {
-            var minArchitectMajor = PdfArchitectDownloadConstants.PdfArchitectMajorVersion;
             if (alreadyInstalledPdfArchitectVersion == null)
                 alreadyInstalledPdfArchitectVersion = new Version(0, 0, 0);
 
-            var latestPdfArchitectAlreadyInstalled = (alreadyInstalledPdfArchitectVersion.Major >= minArchitectMajor);
+            var latestPdfArchitectAlreadyInstalled = (alreadyInstalledPdfArchitectVersion.Major >= PdfArchitectDownloadConstants.PdfArchitectMajorVersion);
 
             return new SetupRuntimeProperties(proxySettings.ProxyAddress, proxySettings.ProxyUsername,
                 proxySettings.ProxyPassword, latestPdfArchitectAlreadyInstalled, alreadyInstalledPdfArchitectVersion,

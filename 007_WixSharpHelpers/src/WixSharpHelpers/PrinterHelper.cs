@@ -134,7 +134,7 @@ public class PrinterHelper : IPrinterHelper
         try
         {
             const string actionName = "InstallPrinter";
-            _logger.Log($"Starting install printer action", actionName);
+            _logger.Log("Starting install printer action", actionName);
 
             var installDir = session.Property("INSTALLDIR");
             var edition = session.Property("EDITION");
@@ -275,7 +275,7 @@ public class PrinterHelper : IPrinterHelper
     private IEnumerable<PRINTER_INFO_5> EnumPrinters(
         PrinterEnumFlags flags)
     {
-        var level = (uint)5;
+        uint level = 5;
         uint needed = 0;
         uint returned = 0;
         // The first call passes no buffer to get the required size; success here means there are
